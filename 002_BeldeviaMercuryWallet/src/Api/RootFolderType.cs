@@ -1,0 +1,8 @@
+namespace Beldevia.Mercury.Wallet.Api
+{
+    public enum RootFolderType
+    {
+        Durable,
+        Cache
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.CompilerServices;
+using Beldevia.Mercury.Common.Notifications;
+using Beldevia.Mercury.Wallet.Api;
+using Beldevia.Mercury.Wallet.Json;
+
+namespace Beldevia.Mercury.Wallet
+{
+    public class BackgroundAppImplementation : IBackgroundApp
+    {
+        /// <summary>
+        /// Null data is ignored; only carnet refresh notifications queue the carnet for a refresh.
+        /// </summary>
+        public void ProcessNotification(NotificationData data)
+        {
+            if (data is null)
+            {
+                return;
+            }
+
+            if (data.Type is NotificationType.CarnetRefreshStatus)
+            {
+                App.RefreshCarnetsManager.Add(data.CarnetId);
+            }
+        }
+    }
+}

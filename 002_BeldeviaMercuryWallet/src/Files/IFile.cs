@@ -1,0 +1,13 @@
+namespace Beldevia.Mercury.Wallet.Files
+{
+	public interface IFile<T>
+	{
+		bool Exists();
+
+		T Read();
+
+		void Write(T obj);
+
+		void Delete();
+	}
+}

@@ -1,0 +1,9 @@
+using Beldevia.Mercury.Common.Notifications;
+
+namespace Beldevia.Mercury.Wallet
+{
+    public interface IBackgroundApp
+    {
+        void ProcessNotification(NotificationData data);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Beldevia.Mercury.Wallet.JavascriptInterface
+{
+	public interface ICanceled
+	{
+		bool Canceled { get; set; }
+	}
+}

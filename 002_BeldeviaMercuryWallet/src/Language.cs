@@ -1,0 +1,7 @@
+namespace Beldevia.Mercury.Wallet
+{
+    public enum Language
+    {
+        EN
+    }
+}
