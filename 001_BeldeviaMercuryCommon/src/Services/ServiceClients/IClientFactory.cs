@@ -1,3 +1,5 @@
+using Beldevia.Mercury.Common.Services;
+
 namespace Beldevia.Mercury.Common.Services.ServiceClients
 {
     /// <summary>
