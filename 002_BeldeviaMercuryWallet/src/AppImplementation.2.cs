@@ -4,7 +4,6 @@ using System.Linq;
 using System.ServiceModel;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using Beldevia.Mercury.Common.Extensions;
 using Beldevia.Mercury.Common.Models;
 using Beldevia.Mercury.Common.Services;
 using Beldevia.Mercury.Common.Services.DataContracts;
@@ -16,6 +15,7 @@ using Beldevia.Mercury.Wallet.JavascriptInterface;
 using Beldevia.Mercury.Wallet.Models;
 using Device = Beldevia.Mercury.Common.Services.DataContracts.Device;
 using Travel = Beldevia.Mercury.Common.Services.DataContracts.Travel;
+using Transit = Beldevia.Mercury.Common.Services.DataContracts.Transit;
 
 namespace Beldevia.Mercury.Wallet
 {
@@ -91,7 +91,7 @@ namespace Beldevia.Mercury.Wallet
                 SaveException(ex);
                 // Only an authentication fault gets its own message; every other fault or
                 // exception falls through to "TravelPrepareNotPossible".
-                if (ex.Detail.Code == ErrorCode.AuthenticationError)
+                if (ex.Detail.Code == ErrorCode.PermissionDenied)
                 {
                     return new WalletCarnetPrepareTravel
                            {
@@ -189,7 +189,7 @@ namespace Beldevia.Mercury.Wallet
             catch (FaultException<ServiceOperationFault> ex)
             {
                 SaveException(ex);
-                if (ex.Detail.Code == ErrorCode.ValidationError && ex.Detail.ValidationErrors != null)
+                if (ex.Detail.Code == ErrorCode.ValidationFailed && ex.Detail.ValidationErrors != null)
                 {
                     // A set collapses duplicates: errors on From, To and Transits all produce one
                     // "NoCodeRemaining". Unknown property names add nothing, and if no message

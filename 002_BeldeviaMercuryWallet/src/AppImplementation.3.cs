@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Beldevia.Mercury.Common.Crypto;
-using Beldevia.Mercury.Common.Misc;
 using Beldevia.Mercury.Common.Models;
 using Beldevia.Mercury.Common.Services.DataContracts;
 using Beldevia.Mercury.Common.Services.Errors;
@@ -15,6 +14,8 @@ using Beldevia.Mercury.Wallet.JavascriptInterface;
 using Beldevia.Mercury.Wallet.Models;
 using Xamarin.Essentials;
 using Device = Beldevia.Mercury.Common.Services.DataContracts.Device;
+using PreDeclarationStatus = Beldevia.Mercury.Common.Models.PreDeclarationStatus;
+using TransactionType = Beldevia.Mercury.Common.Models.TransactionType;
 
 namespace Beldevia.Mercury.Wallet
 {
@@ -58,7 +59,7 @@ namespace Beldevia.Mercury.Wallet
 
             // A POD transaction needs only the code check above. It has no stored code or travel
             // to match, so it succeeds as soon as the validation codes agree.
-            if (model.TransactionType == TransactionType.POD)
+            if (model.TransactionType == TransactionType.Validation)
             {
                 errorKey = null;
                 return true;
@@ -110,8 +111,8 @@ namespace Beldevia.Mercury.Wallet
             // does POD if the earlier early return is removed.
             switch (model.TransactionType)
             {
-                case TransactionType.DOIn:
-                case TransactionType.DOOut:
+                case TransactionType.ReImport:
+                case TransactionType.ReExport:
 
                     if (model.DefinitiveImportationGoods != travelStorage.Travel.DefinitiveImportationGoods)
                     {
@@ -119,9 +120,9 @@ namespace Beldevia.Mercury.Wallet
                         return false;
                     }
 
-                    goto case TransactionType.In;
-                case TransactionType.In:
-                case TransactionType.Out:
+                    goto case TransactionType.Import;
+                case TransactionType.Import:
+                case TransactionType.Export:
                 case TransactionType.TransitIn:
                 case TransactionType.TransitOut:
                     errorKey = null;
@@ -374,7 +375,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 var walletCarnet = WalletCarnet(carnetId);
 
-                var codes = QrCodes(walletCarnet, travelGuid).Where(c => c.Code.Type != TransactionType.POD);
+                var codes = QrCodes(walletCarnet, travelGuid).Where(c => c.Code.Type != TransactionType.Validation);
 
                 var customsOffices = await PreDeclarationCustomsOfficesAsync();
 
@@ -400,7 +401,7 @@ namespace Beldevia.Mercury.Wallet
                         Index = code.Code.Index,
                         UniqueCode = $"{code.Code.Type}_{code.Code.Index}",
                         ArrivalDate = DateTime.MinValue,
-                        Status = PreDeclarationStatus.Pending,
+                        Status = PreDeclarationStatus.Sent,
                         CarnetId = walletCarnet.Carnet.Id,
                         TravelGuid = travel.Id,
                         IsNew = existing == null,
@@ -527,7 +528,7 @@ namespace Beldevia.Mercury.Wallet
                 if (preDeclaration.Id == Guid.Empty)
                     preDeclaration.Id = Guid.NewGuid();
 
-                preDeclaration.Status = PreDeclarationStatus.Pending;
+                preDeclaration.Status = PreDeclarationStatus.Sent;
 
                 var countryId = storage.Carnet.CountryOrigin;
 
@@ -554,7 +555,7 @@ namespace Beldevia.Mercury.Wallet
                 Map(result.PreDeclaration, preDeclarationStorage, offices);
 
                 // The status is forced back to Pending after mapping the server result.
-                preDeclarationStorage.Status = PreDeclarationStatus.Pending;
+                preDeclarationStorage.Status = PreDeclarationStatus.Sent;
 
                 file.Write(storage);
 
@@ -570,7 +571,7 @@ namespace Beldevia.Mercury.Wallet
                 // Only an InvalidParameters fault whose errors name CustomsOfficeCode or
                 // RepresentativeCountryId becomes NoCodeRemaining. The set keeps that key from
                 // repeating. Every other fault and exception falls through to TravelSaveError.
-                if (e.Detail.Code == ErrorCode.InvalidParameters && e.Detail.ValidationErrors != null)
+                if (e.Detail.Code == ErrorCode.ValidationFailed && e.Detail.ValidationErrors != null)
                 {
                     var set = new HashSet<string>();
 

@@ -7,23 +7,18 @@ using System.Net.Http;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using VELTAFEN.Framework.Mobile.Uno;
 using Beldevia.Mercury.Common.Converters;
 using Beldevia.Mercury.Common.Models;
-using Beldevia.Mercury.Common.Security;
 using Beldevia.Mercury.Common.Services;
 using Beldevia.Mercury.Common.Services.DataContracts;
-using Beldevia.Mercury.Common.Services.DataContracts.Base;
 using Beldevia.Mercury.Common.Services.Errors;
 using Beldevia.Mercury.Wallet.Api;
 using Beldevia.Mercury.Wallet.Code;
 using Beldevia.Mercury.Wallet.Files;
-using Beldevia.Mercury.Wallet.Host.Settings;
 using Beldevia.Mercury.Wallet.Impl;
 using Beldevia.Mercury.Wallet.JavascriptInterface;
 using Beldevia.Mercury.Wallet.Models;
 using Xamarin.Essentials;
-using Platform = Beldevia.Mercury.Common.Models.Platform;
 
 namespace Beldevia.Mercury.Wallet
 {
@@ -45,7 +40,7 @@ namespace Beldevia.Mercury.Wallet
                     return new PreDeclarationResponse
                     {
                         Success = false,
-                        ErrorMessages = new[] { nameof(Messages.CarnetNotFound) }
+                        ErrorMessages = new[] { nameof(Trads.CarnetNotFound) }
                     };
                 }
                 // A pre-declaration id is expected in at most one travel; the first travel
@@ -59,7 +54,7 @@ namespace Beldevia.Mercury.Wallet
                     return new PreDeclarationResponse
                     {
                         Success = false,
-                        ErrorMessages = new[] { nameof(Messages.TravelNotFound) }
+                        ErrorMessages = new[] { nameof(Trads.TravelNotFound) }
                     };
                 }
                 var preDeclarationStorage = travelStorage.Travel.PreDeclarations.First(c => c.Id == preDeclarationId);
@@ -81,16 +76,16 @@ namespace Beldevia.Mercury.Wallet
                 // Only a TravelInvalidOperation fault that carries validation errors gets the
                 // delete-specific message; every other fault falls through to the generic
                 // TravelSaveError below.
-                if (fex.Detail.Code == ErrorCode.TravelInvalidOperation && fex.Detail.ValidationErrors != null)
+                if (fex.Detail.Code == ErrorCode.TravelReadonly && fex.Detail.ValidationErrors != null)
                 {
-                    return new PreDeclarationResponse { Success = false, ErrorMessages = new[] { nameof(Messages.PreDeclarationDeleteError) } };
+                    return new PreDeclarationResponse { Success = false, ErrorMessages = new[] { nameof(Trads.PreDeclarationDeleteError) } };
                 }
             }
             catch (Exception ex)
             {
                 SaveException(ex);
             }
-            return new PreDeclarationResponse { Success = false, ErrorMessages = new[] { nameof(Messages.TravelSaveError) } };
+            return new PreDeclarationResponse { Success = false, ErrorMessages = new[] { nameof(Trads.TravelSaveError) } };
         }
 
         public PreDeclarationDocumentsResponse PreDeclarationDocuments(long carnetId)
@@ -133,7 +128,7 @@ namespace Beldevia.Mercury.Wallet
                     case WalletAttachmentType.PreDeclarationCarnetOfficial:
                         carnetAttachments.Add(attachment);
                         break;
-                    case WalletAttachmentType.PreDeclarationCCInvoice:
+                    case WalletAttachmentType.PreDeclarationDocument:
                         attachments.Add(attachment);
                         break;
                     default:

@@ -5,7 +5,6 @@ using System.ServiceModel;
 using System.Threading.Tasks;
 using ErrorCode = Beldevia.Mercury.Common.Services.Errors.ErrorCode;
 using Beldevia.Mercury.Wallet.Code;
-using Beldevia.Mercury.Wallet.Encryption;
 using Beldevia.Mercury.Wallet.Files;
 using Beldevia.Mercury.Wallet.JavascriptInterface;
 using Beldevia.Mercury.Wallet.Models;
@@ -13,8 +12,6 @@ using System.Linq;
 using Beldevia.Mercury.Common;
 using Beldevia.Mercury.Common.Services;
 using Beldevia.Mercury.Common.Services.DataContracts;
-using DownloadedCarnet =
-Beldevia.Mercury.Wallet.Code.DownloadedCarnet;
 
 namespace Beldevia.Mercury.Wallet
 {
@@ -24,7 +21,7 @@ namespace Beldevia.Mercury.Wallet
         /// Every outcome except an unparseable id is reported as a response object, so the web side
         /// always gets Success and an ErrorMessage to branch on.
         /// </summary>
-        private async Task<DeleteTravelResponse> DeleteTravel(string travelId)
+        public async Task<DeleteTravelResponse> DeleteTravel(string travelId)
         {
             try
             {
@@ -75,7 +72,7 @@ namespace Beldevia.Mercury.Wallet
                 SaveException(ex);
                 // Only TravelError becomes "TravelReadonly"; any other fault code falls through to
                 // the generic "Error" response.
-                if (ex.Detail.Code == ErrorCode.TravelError)
+                if (ex.Detail.Code == ErrorCode.TravelReadonly)
                 {
                     return new DeleteTravelResponse
                     {
@@ -91,6 +88,7 @@ namespace Beldevia.Mercury.Wallet
             return new DeleteTravelResponse {Success = false, ErrorMessage = "Error"};
         }
 
+#if OTHER_VERSION
         /// <summary>
         /// Each request is answered with the same id it arrived with, so the web side can pair the
         /// event with its call. Deserialization errors and unknown methods are thrown, not answered
@@ -277,5 +275,6 @@ namespace Beldevia.Mercury.Wallet
                     }
             }
         }
+#endif
     }
 }

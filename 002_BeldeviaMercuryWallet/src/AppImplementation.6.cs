@@ -15,7 +15,7 @@ namespace Beldevia.Mercury.Wallet
         /// Renaming a member changes the name the web side has to send. data holds the JSON payload
         /// for that member.
         /// </summary>
-        async Task IJsObject.Receive(string id, string method, string data)
+        async Task IJsObject.Receive(int id, string method, string data)
         {
             try
             {

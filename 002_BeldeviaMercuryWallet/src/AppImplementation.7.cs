@@ -9,17 +9,13 @@ using System.Threading.Tasks;
 using Beldevia.Mercury.Common;
 using Beldevia.Mercury.Common.Models;
 using Beldevia.Mercury.Common.Services.DataContracts;
-using Beldevia.Mercury.Wallet.Aspects.Exceptions;
 using Beldevia.Mercury.Wallet.Code;
-using Beldevia.Mercury.Wallet.Devices.Services;
 using Beldevia.Mercury.Wallet.Files;
 using Beldevia.Mercury.Wallet.JavascriptInterface;
 using Beldevia.Mercury.Wallet.Models;
-using Beldevia.Mercury.Wallet.Proxies;
+using TransactionType = Beldevia.Mercury.Common.Models.TransactionType;
 using Xamarin.Essentials;
 using Device = Beldevia.Mercury.Common.Services.DataContracts.Device;
-using DownloadVoucherResponse = Beldevia.Mercury.Wallet.JavascriptInterface.DownloadVoucherResponse;
-using RegisterResult = Beldevia.Mercury.Wallet.JavascriptInterface.RegisterResult;
 
 namespace Beldevia.Mercury.Wallet
 {
@@ -109,11 +105,11 @@ namespace Beldevia.Mercury.Wallet
                 // call reports "Error" even though the link may already be saved.
                 var transactionType = request.CodeType switch
                 {
-                    ShareVoucherCodeType.All => TransactionType.All,
-                    ShareVoucherCodeType.FromTransit => travel.Travel.FromType ?? throw new Exception("FromType is null"),
-                    ShareVoucherCodeType.ToTransit => travel.Travel.ToType ?? throw new Exception("ToType is null"),
-                    ShareVoucherCodeType.OnlyExit => TransactionType.ExportVoucher,
-                    ShareVoucherCodeType.OnlyEntrance => TransactionType.ImportVoucher,
+                    ShareVoucherCodeType.Validation => TransactionType.Validation,
+                    ShareVoucherCodeType.TravelFrom => travel.Travel.FromType ?? throw new Exception("FromType is null"),
+                    ShareVoucherCodeType.TravelTo => travel.Travel.ToType ?? throw new Exception("ToType is null"),
+                    ShareVoucherCodeType.TransitOut => TransactionType.TransitOut,
+                    ShareVoucherCodeType.TransitIn => TransactionType.TransitIn,
                     _ => throw new ArgumentOutOfRangeException()
                 };
 
@@ -122,7 +118,7 @@ namespace Beldevia.Mercury.Wallet
                 // means pre-export is not allowed.
                 var allowPreExport = countriesAndCustomsTerritories
                     ?.Countries
-                    .FirstOrDefault(c => string.Equals(carnetStorage.Carnet.CountryOrigin, c.Key, StringComparison.OrdinalIgnoreCase)
+                    .FirstOrDefault(c => string.Equals(carnetStorage.Carnet.CountryOrigin, c.Id, StringComparison.OrdinalIgnoreCase)
                     )?.AllowPreExport ?? false;
 
                 var translateType = transactionType.Translate(allowPreExport);
@@ -144,7 +140,7 @@ namespace Beldevia.Mercury.Wallet
         /// Returns null when the id does not parse, the travel is missing or partial editing is not
         /// allowed; only then is the carnet prepared.
         /// </summary>
-        public async Task<Models.WalletTravel?> TravelPrepare(string travelId)
+        public async Task<Models.WalletTravel?> Travel(string travelId)
         {
             if (!CombinedId.Parse(travelId, out var carnetId, out var selectedTravel))
             {

@@ -6,23 +6,19 @@ using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Beldevia.Mercury.Common;
-using Beldevia.Mercury.Common.Extensions;
 using Beldevia.Mercury.Common.Services;
 using Beldevia.Mercury.Common.Services.DataContracts;
 using Beldevia.Mercury.Common.Services.Errors;
 using Beldevia.Mercury.Common.Validators;
 using Beldevia.Mercury.Wallet.Api;
 using Beldevia.Mercury.Wallet.Code;
-using Beldevia.Mercury.Wallet.Extensions;
 using Beldevia.Mercury.Wallet.Files;
 using Beldevia.Mercury.Wallet.Impl;
-using Beldevia.Mercury.Wallet.Impl.ShareService;
-using Beldevia.Mercury.Wallet.Impl.ShareService.Exceptions;
 using Beldevia.Mercury.Wallet.JavascriptInterface;
 using Beldevia.Mercury.Wallet.Models;
 namespace Beldevia.Mercury.Wallet
 {
-    internal partial class AppImplementation : IApp, ISharedObject, JavascriptInterface.IJsApp
+    internal partial class AppImplementation : IApp, ISharedObject, JavascriptInterface.IJsApp, IJsObject
     {
         private const int StatusFirstLogin = 1;
         private const int StatusLogin = 2;
@@ -310,8 +306,8 @@ namespace Beldevia.Mercury.Wallet
 
         private async Task DoCall(int id, string method, string data)
         {
-            // Method names are the contract with the web interface. An unknown name throws on a
-            // pool thread and no reply is sent for that id.
+            // Method names are the contract with the web interface. Other names go to the IJsApp
+            // dispatcher, which sends no reply for a name it does not know either.
             switch (method)
             {
                 case "dictLanguages":
@@ -420,6 +416,7 @@ namespace Beldevia.Mercury.Wallet
                         InvokeReply(id, await CheckIfPhoneIsValidated());
                         break;
                     }
+#if OTHER_VERSION
                 case "scanMyself":
                     {
                         InvokeReply(id, await ScanMyself(data));
@@ -516,7 +513,10 @@ namespace Beldevia.Mercury.Wallet
                         InvokeReply(id, await DeleteCarnet(data));
                         break;
                     }
-                default: throw new NotSupportedException(method);
+#endif
+                default:
+                    await ((IJsObject)this).Receive(id, method, data);
+                    break;
             }
         }
 
@@ -633,14 +633,14 @@ namespace Beldevia.Mercury.Wallet
                     // later starts but opens the wall now.
                     switch (result.Status)
                     {
-                        case LoginStatus.FirstLogin:
+                        case LoginStatus.NeedValidatePhone:
                             {
                                 newStatus = StatusValidatePhone;
                                 newWantedStatus = StatusValidatePhone;
                                 response.ValidatePhone = true;
                                 break;
                             }
-                        case LoginStatus.ValidSms:
+                        case LoginStatus.Ok:
                             {
                                 newStatus = StatusLogin;
                                 newWantedStatus = StatusWall;
@@ -838,7 +838,7 @@ namespace Beldevia.Mercury.Wallet
                 SaveException(fex);
                 // An unknown user gets its own message key. Every other fault falls through to the
                 // generic "ResetPasswordFail".
-                if (fex.Detail.Code == ErrorCode.BadLogin)
+                if (fex.Detail.Code == ErrorCode.PermissionDenied)
                 {
                     return new ResetPasswordResult {Success = false, ErrorMessage = "ResetPasswordUserUnknown"};
                 }
@@ -1065,7 +1065,7 @@ namespace Beldevia.Mercury.Wallet
                             SaveException(fex);
                             // For a bad login or validation errors, the messages are joined with
                             // commas. With bad login and no messages, the text is empty.
-                            if (fex.Detail.Code == ErrorCode.BadLogin || fex.Detail.ValidationErrors != null)
+                            if (fex.Detail.Code == ErrorCode.PermissionDenied || fex.Detail.ValidationErrors != null)
                             {
                                 return new SettingResponse {Success = false, ErrorMessage = string.Join(",", fex.Detail.ValidationErrors?.Select(v => v.ErrorMessage) ?? Enumerable.Empty<string>()) };
                             }

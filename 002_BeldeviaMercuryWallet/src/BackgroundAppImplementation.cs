@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using Beldevia.Mercury.Common.Notifications;
 using Beldevia.Mercury.Wallet.Api;
-using Beldevia.Mercury.Wallet.Json;
 
 namespace Beldevia.Mercury.Wallet
 {
@@ -18,7 +17,7 @@ namespace Beldevia.Mercury.Wallet
                 return;
             }
 
-            if (data.Type is NotificationType.CarnetRefreshStatus)
+            if (data.Type is NotificationType.TriggerUpdate)
             {
                 App.RefreshCarnetsManager.Add(data.CarnetId);
             }

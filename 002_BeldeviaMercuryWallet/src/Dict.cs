@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Reflection;
 namespace Beldevia.Mercury.Wallet
 {
     /// <summary>
     /// Static table of interface texts, one read-only property per text key. Each property returns
-    /// its English text while Current is Language.English. Any other value of Current returns the
+    /// its English text while Current is Language.EN. Any other value of Current returns the
     /// key in square brackets, so a text without a translation still shows which key it came from.
     /// New languages are added as one more case in every switch; a property that lacks the new case
     /// falls through to its bracketed key.
@@ -17,6 +20,53 @@ namespace Beldevia.Mercury.Wallet
         /// again. Until it is assigned, it holds the default value of the Language enum.
         /// </summary>
         public static Language Current { get; set; }
+
+        /// <summary>
+        /// Names of the languages that have texts, e.g. "EN".
+        /// </summary>
+        public static string[] Languages => Enum.GetNames(typeof(Language));
+
+        /// <summary>
+        /// Words the page added with AddWords; they stand beside the table's texts in GetDict and
+        /// replace a text of the same key.
+        /// </summary>
+        private static readonly ConcurrentDictionary<string, string> AddedWords = new ConcurrentDictionary<string, string>();
+
+        /// <summary>
+        /// Every text key with its text in the given language (the name of a Language member, in
+        /// any case and possibly JSON-quoted); a key without a text there gets its bracketed key.
+        /// </summary>
+        public static Dictionary<string, string> GetDict(string language)
+        {
+            var suffix = Enum.TryParse(language?.Trim('"'), true, out Language lang) ? "_" + lang : null;
+            var words = new Dictionary<string, string>();
+            foreach (var property in typeof(Dict).GetProperties(BindingFlags.Public | BindingFlags.Static))
+            {
+                if (property.PropertyType != typeof(string))
+                {
+                    continue;
+                }
+
+                var text = suffix == null ? null : typeof(Dict).GetField(property.Name + suffix, BindingFlags.NonPublic | BindingFlags.Static);
+                words[property.Name] = (string)(text ?? typeof(Dict).GetField(property.Name + "_NotFound", BindingFlags.NonPublic | BindingFlags.Static))?.GetValue(null);
+            }
+
+            foreach (var word in AddedWords)
+            {
+                words[word.Key] = word.Value;
+            }
+
+            return words;
+        }
+
+        public static void AddWords(Dictionary<string, string> words)
+        {
+            foreach (var word in words)
+            {
+                AddedWords[word.Key] = word.Value;
+            }
+        }
+
         /// <summary>
         /// Each key has an _EN constant with the English wording and a _NotFound constant with the
         /// key name in brackets. The property below picks one of the two from Current.
@@ -33,9 +83,9 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    // Only Language.English has a text of its own. Every other language value,
+                    // Only Language.EN has a text of its own. Every other language value,
                     // including any added to the enum later, reaches the default branch.
-                    case Language.English: return Activate_EN;
+                    case Language.EN: return Activate_EN;
                     // The default branch also catches enum values that have no named member, so a
                     // cast integer never throws here.
                     default: return Activate_NotFound;
@@ -51,7 +101,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AddDocument_EN;
+                    case Language.EN: return AddDocument_EN;
                     default: return AddDocument_NotFound;
                 }
             }
@@ -65,7 +115,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AddPreDeclaration_EN;
+                    case Language.EN: return AddPreDeclaration_EN;
                     default: return AddPreDeclaration_NotFound;
                 }
             }
@@ -83,7 +133,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AddShare_EN;
+                    case Language.EN: return AddShare_EN;
                     default: return AddShare_NotFound;
                 }
             }
@@ -97,7 +147,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AddTransit_EN;
+                    case Language.EN: return AddTransit_EN;
                     default: return AddTransit_NotFound;
                 }
             }
@@ -111,7 +161,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Air_EN;
+                    case Language.EN: return Air_EN;
                     default: return Air_NotFound;
                 }
             }
@@ -125,7 +175,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AllowAutomaticTransaction_EN;
+                    case Language.EN: return AllowAutomaticTransaction_EN;
                     default: return AllowAutomaticTransaction_NotFound;
                 }
             }
@@ -143,7 +193,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AllowedDestinations_EN;
+                    case Language.EN: return AllowedDestinations_EN;
                     default: return AllowedDestinations_NotFound;
                 }
             }
@@ -161,7 +211,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AllowedDestinationsCompliance_EN;
+                    case Language.EN: return AllowedDestinationsCompliance_EN;
                     default: return AllowedDestinationsCompliance_NotFound;
                 }
             }
@@ -175,7 +225,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AllowOnlyPreNotif_EN;
+                    case Language.EN: return AllowOnlyPreNotif_EN;
                     default: return AllowOnlyPreNotif_NotFound;
                 }
             }
@@ -189,7 +239,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ArticleInDouble_EN;
+                    case Language.EN: return ArticleInDouble_EN;
                     default: return ArticleInDouble_NotFound;
                 }
             }
@@ -203,7 +253,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ArticleMustBeDeclared_EN;
+                    case Language.EN: return ArticleMustBeDeclared_EN;
                     default: return ArticleMustBeDeclared_NotFound;
                 }
             }
@@ -217,7 +267,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AskAgain_EN;
+                    case Language.EN: return AskAgain_EN;
                     default: return AskAgain_NotFound;
                 }
             }
@@ -236,7 +286,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AtLeastNumbersOfChar_EN;
+                    case Language.EN: return AtLeastNumbersOfChar_EN;
                     default: return AtLeastNumbersOfChar_NotFound;
                 }
             }
@@ -254,7 +304,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AtLeastOneCapital_EN;
+                    case Language.EN: return AtLeastOneCapital_EN;
                     default: return AtLeastOneCapital_NotFound;
                 }
             }
@@ -268,7 +318,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AtLeastOneDigit_EN;
+                    case Language.EN: return AtLeastOneDigit_EN;
                     default: return AtLeastOneDigit_NotFound;
                 }
             }
@@ -282,7 +332,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AtLeastOneLowercase_EN;
+                    case Language.EN: return AtLeastOneLowercase_EN;
                     default: return AtLeastOneLowercase_NotFound;
                 }
             }
@@ -300,7 +350,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AtLeastOneSpecialChar_EN;
+                    case Language.EN: return AtLeastOneSpecialChar_EN;
                     default: return AtLeastOneSpecialChar_NotFound;
                 }
             }
@@ -314,7 +364,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Attachment_EN;
+                    case Language.EN: return Attachment_EN;
                     default: return Attachment_NotFound;
                 }
             }
@@ -332,7 +382,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AuthenticationError_EN;
+                    case Language.EN: return AuthenticationError_EN;
                     default: return AuthenticationError_NotFound;
                 }
             }
@@ -346,7 +396,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return AutoLogin_EN;
+                    case Language.EN: return AutoLogin_EN;
                     default: return AutoLogin_NotFound;
                 }
             }
@@ -360,7 +410,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Available_EN;
+                    case Language.EN: return Available_EN;
                     default: return Available_NotFound;
                 }
             }
@@ -377,7 +427,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return BadOldPin_EN;
+                    case Language.EN: return BadOldPin_EN;
                     default: return BadOldPin_NotFound;
                 }
             }
@@ -391,7 +441,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Both_EN;
+                    case Language.EN: return Both_EN;
                     default: return Both_NotFound;
                 }
             }
@@ -405,7 +455,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Cancel";
+                    case Language.EN: return "Cancel";
                     default: return Cancel_NotFound;
                 }
             }
@@ -419,7 +469,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CancellationCode_EN;
+                    case Language.EN: return CancellationCode_EN;
                     default: return CancellationCode_NotFound;
                 }
             }
@@ -433,7 +483,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CancellationRemarks_EN;
+                    case Language.EN: return CancellationRemarks_EN;
                     default: return CancellationRemarks_NotFound;
                 }
             }
@@ -447,7 +497,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CancellationTime_EN;
+                    case Language.EN: return CancellationTime_EN;
                     default: return CancellationTime_NotFound;
                 }
             }
@@ -461,7 +511,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CardPassportID_EN;
+                    case Language.EN: return CardPassportID_EN;
                     default: return CardPassportID_NotFound;
                 }
             }
@@ -478,7 +528,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Carnet_EN;
+                    case Language.EN: return Carnet_EN;
                     default: return Carnet_NotFound;
                 }
             }
@@ -495,7 +545,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetAlreadyExist_EN;
+                    case Language.EN: return CarnetAlreadyExist_EN;
                     default: return CarnetAlreadyExist_NotFound;
                 }
             }
@@ -509,7 +559,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetDownload_EN;
+                    case Language.EN: return CarnetDownload_EN;
                     default: return CarnetDownload_NotFound;
                 }
             }
@@ -523,7 +573,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetNotFound_EN;
+                    case Language.EN: return CarnetNotFound_EN;
                     default: return CarnetNotFound_NotFound;
                 }
             }
@@ -537,7 +587,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetNumber_EN;
+                    case Language.EN: return CarnetNumber_EN;
                     default: return CarnetNumber_NotFound;
                 }
             }
@@ -551,7 +601,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetNumberRequired_EN;
+                    case Language.EN: return CarnetNumberRequired_EN;
                     default: return CarnetNumberRequired_NotFound;
                 }
             }
@@ -565,7 +615,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetPinCode_EN;
+                    case Language.EN: return CarnetPinCode_EN;
                     default: return CarnetPinCode_NotFound;
                 }
             }
@@ -579,7 +629,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetPinCodeRequired_EN;
+                    case Language.EN: return CarnetPinCodeRequired_EN;
                     default: return CarnetPinCodeRequired_NotFound;
                 }
             }
@@ -593,7 +643,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Carnets_EN;
+                    case Language.EN: return Carnets_EN;
                     default: return Carnets_NotFound;
                 }
             }
@@ -612,7 +662,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetStatus1_EN;
+                    case Language.EN: return CarnetStatus1_EN;
                     default: return CarnetStatus1_NotFound;
                 }
             }
@@ -626,7 +676,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetStatus2_EN;
+                    case Language.EN: return CarnetStatus2_EN;
                     default: return CarnetStatus2_NotFound;
                 }
             }
@@ -640,7 +690,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetStatus3_EN;
+                    case Language.EN: return CarnetStatus3_EN;
                     default: return CarnetStatus3_NotFound;
                 }
             }
@@ -654,7 +704,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetStatus4_EN;
+                    case Language.EN: return CarnetStatus4_EN;
                     default: return CarnetStatus4_NotFound;
                 }
             }
@@ -668,7 +718,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetStatus5_EN;
+                    case Language.EN: return CarnetStatus5_EN;
                     default: return CarnetStatus5_NotFound;
                 }
             }
@@ -682,7 +732,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetStatus6_EN;
+                    case Language.EN: return CarnetStatus6_EN;
                     default: return CarnetStatus6_NotFound;
                 }
             }
@@ -696,7 +746,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetStatus7_EN;
+                    case Language.EN: return CarnetStatus7_EN;
                     default: return CarnetStatus7_NotFound;
                 }
             }
@@ -710,7 +760,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CarnetStatus8_EN;
+                    case Language.EN: return CarnetStatus8_EN;
                     default: return CarnetStatus8_NotFound;
                 }
             }
@@ -727,7 +777,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Cell_EN;
+                    case Language.EN: return Cell_EN;
                     default: return Cell_NotFound;
                 }
             }
@@ -741,7 +791,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CellNumber_EN;
+                    case Language.EN: return CellNumber_EN;
                     default: return CellNumber_NotFound;
                 }
             }
@@ -755,7 +805,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CellphoneInvalid_EN;
+                    case Language.EN: return CellphoneInvalid_EN;
                     default: return CellphoneInvalid_NotFound;
                 }
             }
@@ -769,7 +819,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CellphoneRequired_EN;
+                    case Language.EN: return CellphoneRequired_EN;
                     default: return CellphoneRequired_NotFound;
                 }
             }
@@ -783,7 +833,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ChangePassword_EN;
+                    case Language.EN: return ChangePassword_EN;
                     default: return ChangePassword_NotFound;
                 }
             }
@@ -797,7 +847,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ChangePhoneNumber_EN;
+                    case Language.EN: return ChangePhoneNumber_EN;
                     default: return ChangePhoneNumber_NotFound;
                 }
             }
@@ -811,7 +861,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ChangePinCode_EN;
+                    case Language.EN: return ChangePinCode_EN;
                     default: return ChangePinCode_NotFound;
                 }
             }
@@ -825,7 +875,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CheckPhoneNumber_EN;
+                    case Language.EN: return CheckPhoneNumber_EN;
                     default: return CheckPhoneNumber_NotFound;
                 }
             }
@@ -843,7 +893,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return chooseCarnet_EN;
+                    case Language.EN: return chooseCarnet_EN;
                     default: return chooseCarnet_NotFound;
                 }
             }
@@ -857,7 +907,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return City_EN;
+                    case Language.EN: return City_EN;
                     default: return City_NotFound;
                 }
             }
@@ -871,7 +921,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CityRequired_EN;
+                    case Language.EN: return CityRequired_EN;
                     default: return CityRequired_NotFound;
                 }
             }
@@ -885,7 +935,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ClickToAcceptQrConditions_EN;
+                    case Language.EN: return ClickToAcceptQrConditions_EN;
                     default: return ClickToAcceptQrConditions_NotFound;
                 }
             }
@@ -899,7 +949,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Close_EN;
+                    case Language.EN: return Close_EN;
                     default: return Close_NotFound;
                 }
             }
@@ -913,7 +963,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Code_EN;
+                    case Language.EN: return Code_EN;
                     default: return Code_NotFound;
                 }
             }
@@ -927,7 +977,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CodeCell_EN;
+                    case Language.EN: return CodeCell_EN;
                     default: return CodeCell_NotFound;
                 }
             }
@@ -941,7 +991,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CollapseDestinations_EN;
+                    case Language.EN: return CollapseDestinations_EN;
                     default: return CollapseDestinations_NotFound;
                 }
             }
@@ -955,7 +1005,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Company_EN;
+                    case Language.EN: return Company_EN;
                     default: return Company_NotFound;
                 }
             }
@@ -969,7 +1019,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CompanyName_EN;
+                    case Language.EN: return CompanyName_EN;
                     default: return CompanyName_NotFound;
                 }
             }
@@ -983,7 +1033,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CompanyNameRequired_EN;
+                    case Language.EN: return CompanyNameRequired_EN;
                     default: return CompanyNameRequired_NotFound;
                 }
             }
@@ -997,7 +1047,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ConfirmAcceptQrConditions_EN;
+                    case Language.EN: return ConfirmAcceptQrConditions_EN;
                     default: return ConfirmAcceptQrConditions_NotFound;
                 }
             }
@@ -1011,7 +1061,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Confirmation_EN;
+                    case Language.EN: return Confirmation_EN;
                     default: return Confirmation_NotFound;
                 }
             }
@@ -1025,7 +1075,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ConfirmationCode_EN;
+                    case Language.EN: return ConfirmationCode_EN;
                     default: return ConfirmationCode_NotFound;
                 }
             }
@@ -1044,7 +1094,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ConfirmKeyPrepareTravelCancel_EN;
+                    case Language.EN: return ConfirmKeyPrepareTravelCancel_EN;
                     default: return ConfirmKeyPrepareTravelCancel_NotFound;
                 }
             }
@@ -1062,7 +1112,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Cancel";
+                    case Language.EN: return "Cancel";
                     default: return ConfirmKeyPrepareTravelOk_NotFound;
                 }
             }
@@ -1076,7 +1126,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Cancel";
+                    case Language.EN: return "Cancel";
                     default: return ConfirmKeyShareTravelCancel_NotFound;
                 }
             }
@@ -1090,7 +1140,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ConfirmKeyShareTravelOk_EN;
+                    case Language.EN: return ConfirmKeyShareTravelOk_EN;
                     default: return ConfirmKeyShareTravelOk_NotFound;
                 }
             }
@@ -1107,7 +1157,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ConfirmQuitPrepareTravel_EN;
+                    case Language.EN: return ConfirmQuitPrepareTravel_EN;
                     default: return ConfirmQuitPrepareTravel_NotFound;
                 }
             }
@@ -1124,7 +1174,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Country_EN;
+                    case Language.EN: return Country_EN;
                     default: return Country_NotFound;
                 }
             }
@@ -1138,7 +1188,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CountryRequired_EN;
+                    case Language.EN: return CountryRequired_EN;
                     default: return CountryRequired_NotFound;
                 }
             }
@@ -1152,7 +1202,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Create_EN;
+                    case Language.EN: return Create_EN;
                     default: return Create_NotFound;
                 }
             }
@@ -1166,7 +1216,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return CustomsPortOffice_EN;
+                    case Language.EN: return CustomsPortOffice_EN;
                     default: return CustomsPortOffice_NotFound;
                 }
             }
@@ -1180,7 +1230,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Date_EN;
+                    case Language.EN: return Date_EN;
                     default: return Date_NotFound;
                 }
             }
@@ -1194,7 +1244,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DeclaredGoods_EN;
+                    case Language.EN: return DeclaredGoods_EN;
                     default: return DeclaredGoods_NotFound;
                 }
             }
@@ -1208,7 +1258,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DefinitiveImportationGoods_EN;
+                    case Language.EN: return DefinitiveImportationGoods_EN;
                     default: return DefinitiveImportationGoods_NotFound;
                 }
             }
@@ -1222,7 +1272,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DeleteAccount_EN;
+                    case Language.EN: return DeleteAccount_EN;
                     default: return DeleteAccount_NotFound;
                 }
             }
@@ -1240,7 +1290,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DeleteAccountText_EN;
+                    case Language.EN: return DeleteAccountText_EN;
                     default: return DeleteAccountText_NotFound;
                 }
             }
@@ -1254,7 +1304,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DeleteAccountTitle_EN;
+                    case Language.EN: return DeleteAccountTitle_EN;
                     default: return DeleteAccountTitle_NotFound;
                 }
             }
@@ -1268,7 +1318,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DeleteCarnetText_EN;
+                    case Language.EN: return DeleteCarnetText_EN;
                     default: return DeleteCarnetText_NotFound;
                 }
             }
@@ -1282,7 +1332,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DeleteCarnetTitle_EN;
+                    case Language.EN: return DeleteCarnetTitle_EN;
                     default: return DeleteCarnetTitle_NotFound;
                 }
             }
@@ -1300,7 +1350,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DeletePredeclarationText_EN;
+                    case Language.EN: return DeletePredeclarationText_EN;
                     default: return DeletePredeclarationText_NotFound;
                 }
             }
@@ -1317,7 +1367,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Delete";
+                    case Language.EN: return "Delete";
                     default: return DeletePredeclarationTitle_NotFound;
                 }
             }
@@ -1335,7 +1385,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Delete";
+                    case Language.EN: return "Delete";
                     default: return DeleteTravel_NotFound;
                 }
             }
@@ -1349,7 +1399,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DeleteTravelText_EN;
+                    case Language.EN: return DeleteTravelText_EN;
                     default: return DeleteTravelText_NotFound;
                 }
             }
@@ -1363,7 +1413,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DeleteTravelTitle_EN;
+                    case Language.EN: return DeleteTravelTitle_EN;
                     default: return DeleteTravelTitle_NotFound;
                 }
             }
@@ -1377,7 +1427,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DepartureDestination_EN;
+                    case Language.EN: return DepartureDestination_EN;
                     default: return DepartureDestination_NotFound;
                 }
             }
@@ -1391,7 +1441,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Details_EN;
+                    case Language.EN: return Details_EN;
                     default: return Details_NotFound;
                 }
             }
@@ -1405,7 +1455,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DidNotReceive_EN;
+                    case Language.EN: return DidNotReceive_EN;
                     default: return DidNotReceive_NotFound;
                 }
             }
@@ -1419,7 +1469,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Documents";
+                    case Language.EN: return "Documents";
                     default: return Documents_NotFound;
                 }
             }
@@ -1433,7 +1483,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return DocumentsPresented_EN;
+                    case Language.EN: return DocumentsPresented_EN;
                     default: return DocumentsPresented_NotFound;
                 }
             }
@@ -1447,7 +1497,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Download_EN;
+                    case Language.EN: return Download_EN;
                     default: return Download_NotFound;
                 }
             }
@@ -1461,7 +1511,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return EditPreDeclaration_EN;
+                    case Language.EN: return EditPreDeclaration_EN;
                     default: return EditPreDeclaration_NotFound;
                 }
             }
@@ -1475,7 +1525,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return EditTravel_EN;
+                    case Language.EN: return EditTravel_EN;
                     default: return EditTravel_NotFound;
                 }
             }
@@ -1489,7 +1539,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Email";
+                    case Language.EN: return "Email";
                     default: return Email_NotFound;
                 }
             }
@@ -1503,7 +1553,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return EmailInvalid_EN;
+                    case Language.EN: return EmailInvalid_EN;
                     default: return EmailInvalid_NotFound;
                 }
             }
@@ -1517,7 +1567,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return EmailRequired_EN;
+                    case Language.EN: return EmailRequired_EN;
                     default: return EmailRequired_NotFound;
                 }
             }
@@ -1531,7 +1581,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return EnterComment_EN;
+                    case Language.EN: return EnterComment_EN;
                     default: return EnterComment_NotFound;
                 }
             }
@@ -1545,7 +1595,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return EnterPinCode_EN;
+                    case Language.EN: return EnterPinCode_EN;
                     default: return EnterPinCode_NotFound;
                 }
             }
@@ -1563,7 +1613,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return EnterUrRemarks_EN;
+                    case Language.EN: return EnterUrRemarks_EN;
                     default: return EnterUrRemarks_NotFound;
                 }
             }
@@ -1577,7 +1627,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return EORID_EN;
+                    case Language.EN: return EORID_EN;
                     default: return EORID_NotFound;
                 }
             }
@@ -1591,7 +1641,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Error_EN;
+                    case Language.EN: return Error_EN;
                     default: return Error_NotFound;
                 }
             }
@@ -1605,7 +1655,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ErrorDownloadCarnet_EN;
+                    case Language.EN: return ErrorDownloadCarnet_EN;
                     default: return ErrorDownloadCarnet_NotFound;
                 }
             }
@@ -1619,7 +1669,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return EstimatedTime_EN;
+                    case Language.EN: return EstimatedTime_EN;
                     default: return EstimatedTime_NotFound;
                 }
             }
@@ -1633,7 +1683,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ExportReimport_EN;
+                    case Language.EN: return ExportReimport_EN;
                     default: return ExportReimport_NotFound;
                 }
             }
@@ -1650,7 +1700,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return FinalDateForReExportation_EN;
+                    case Language.EN: return FinalDateForReExportation_EN;
                     default: return FinalDateForReExportation_NotFound;
                 }
             }
@@ -1664,7 +1714,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return FinalDateForReImportation_EN;
+                    case Language.EN: return FinalDateForReImportation_EN;
                     default: return FinalDateForReImportation_NotFound;
                 }
             }
@@ -1678,7 +1728,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return FinalDateForTransitReExportation_EN;
+                    case Language.EN: return FinalDateForTransitReExportation_EN;
                     default: return FinalDateForTransitReExportation_NotFound;
                 }
             }
@@ -1695,7 +1745,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return FirstLoginFail_EN;
+                    case Language.EN: return FirstLoginFail_EN;
                     default: return FirstLoginFail_NotFound;
                 }
             }
@@ -1709,7 +1759,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return FirstName_EN;
+                    case Language.EN: return FirstName_EN;
                     default: return FirstName_NotFound;
                 }
             }
@@ -1723,7 +1773,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return FirstNameRequired_EN;
+                    case Language.EN: return FirstNameRequired_EN;
                     default: return FirstNameRequired_NotFound;
                 }
             }
@@ -1740,7 +1790,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return From_EN;
+                    case Language.EN: return From_EN;
                     default: return From_NotFound;
                 }
             }
@@ -1757,7 +1807,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return FromCountry_EN;
+                    case Language.EN: return FromCountry_EN;
                     default: return FromCountry_NotFound;
                 }
             }
@@ -1771,7 +1821,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Goods_EN;
+                    case Language.EN: return Goods_EN;
                     default: return Goods_NotFound;
                 }
             }
@@ -1785,7 +1835,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Ground_EN;
+                    case Language.EN: return Ground_EN;
                     default: return Ground_NotFound;
                 }
             }
@@ -1799,7 +1849,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Help_EN;
+                    case Language.EN: return Help_EN;
                     default: return Help_NotFound;
                 }
             }
@@ -1817,7 +1867,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Documents";
+                    case Language.EN: return "Documents";
                     default: return HelpDocuments_NotFound;
                 }
             }
@@ -1831,7 +1881,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return HelpFaq_EN;
+                    case Language.EN: return HelpFaq_EN;
                     default: return HelpFaq_NotFound;
                 }
             }
@@ -1845,7 +1895,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return HelpLinks_EN;
+                    case Language.EN: return HelpLinks_EN;
                     default: return HelpLinks_NotFound;
                 }
             }
@@ -1859,7 +1909,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return HelpVideos_EN;
+                    case Language.EN: return HelpVideos_EN;
                     default: return HelpVideos_NotFound;
                 }
             }
@@ -1873,7 +1923,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Holder_EN;
+                    case Language.EN: return Holder_EN;
                     default: return Holder_NotFound;
                 }
             }
@@ -1887,7 +1937,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return HolderAndAddress_EN;
+                    case Language.EN: return HolderAndAddress_EN;
                     default: return HolderAndAddress_NotFound;
                 }
             }
@@ -1901,7 +1951,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Home_EN;
+                    case Language.EN: return Home_EN;
                     default: return Home_NotFound;
                 }
             }
@@ -1915,7 +1965,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return IagreeWith_EN;
+                    case Language.EN: return IagreeWith_EN;
                     default: return IagreeWith_NotFound;
                 }
             }
@@ -1929,7 +1979,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return iAlreadyHaveAnAccount_EN;
+                    case Language.EN: return iAlreadyHaveAnAccount_EN;
                     default: return iAlreadyHaveAnAccount_NotFound;
                 }
             }
@@ -1943,7 +1993,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Identification_EN;
+                    case Language.EN: return Identification_EN;
                     default: return Identification_NotFound;
                 }
             }
@@ -1957,7 +2007,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return iDoNotHaveAnAccount_EN;
+                    case Language.EN: return iDoNotHaveAnAccount_EN;
                     default: return iDoNotHaveAnAccount_NotFound;
                 }
             }
@@ -1971,7 +2021,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ImportReexport_EN;
+                    case Language.EN: return ImportReexport_EN;
                     default: return ImportReexport_NotFound;
                 }
             }
@@ -1985,7 +2035,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return INeedResetPassword_EN;
+                    case Language.EN: return INeedResetPassword_EN;
                     default: return INeedResetPassword_NotFound;
                 }
             }
@@ -1999,7 +2049,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return InfoCreatePassword_EN;
+                    case Language.EN: return InfoCreatePassword_EN;
                     default: return InfoCreatePassword_NotFound;
                 }
             }
@@ -2017,7 +2067,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return InfoCreateProfile_EN;
+                    case Language.EN: return InfoCreateProfile_EN;
                     default: return InfoCreateProfile_NotFound;
                 }
             }
@@ -2034,7 +2084,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return infoEnterCarnetNumberPin_EN;
+                    case Language.EN: return infoEnterCarnetNumberPin_EN;
                     default: return infoEnterCarnetNumberPin_NotFound;
                 }
             }
@@ -2048,7 +2098,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return InfoNotifProfilValid_EN;
+                    case Language.EN: return InfoNotifProfilValid_EN;
                     default: return InfoNotifProfilValid_NotFound;
                 }
             }
@@ -2062,7 +2112,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Information_EN;
+                    case Language.EN: return Information_EN;
                     default: return Information_NotFound;
                 }
             }
@@ -2076,7 +2126,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return IntendedUsedAt_EN;
+                    case Language.EN: return IntendedUsedAt_EN;
                     default: return IntendedUsedAt_NotFound;
                 }
             }
@@ -2094,7 +2144,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return IntendedUseOfGood0_EN;
+                    case Language.EN: return IntendedUseOfGood0_EN;
                     default: return IntendedUseOfGood0_NotFound;
                 }
             }
@@ -2108,7 +2158,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return IntendedUseOfGood1_EN;
+                    case Language.EN: return IntendedUseOfGood1_EN;
                     default: return IntendedUseOfGood1_NotFound;
                 }
             }
@@ -2122,7 +2172,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return IntendedUseOfGood2_EN;
+                    case Language.EN: return IntendedUseOfGood2_EN;
                     default: return IntendedUseOfGood2_NotFound;
                 }
             }
@@ -2136,7 +2186,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return IntendedUseOfGood4_EN;
+                    case Language.EN: return IntendedUseOfGood4_EN;
                     default: return IntendedUseOfGood4_NotFound;
                 }
             }
@@ -2150,7 +2200,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return IntendedUseOfGoods_EN;
+                    case Language.EN: return IntendedUseOfGoods_EN;
                     default: return IntendedUseOfGoods_NotFound;
                 }
             }
@@ -2164,7 +2214,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return InvalidCarnetNumber_EN;
+                    case Language.EN: return InvalidCarnetNumber_EN;
                     default: return InvalidCarnetNumber_NotFound;
                 }
             }
@@ -2178,7 +2228,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return InvalidQrCode_EN;
+                    case Language.EN: return InvalidQrCode_EN;
                     default: return InvalidQrCode_NotFound;
                 }
             }
@@ -2196,7 +2246,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return IsCancelled_EN;
+                    case Language.EN: return IsCancelled_EN;
                     default: return IsCancelled_NotFound;
                 }
             }
@@ -2210,7 +2260,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Issuance_EN;
+                    case Language.EN: return Issuance_EN;
                     default: return Issuance_NotFound;
                 }
             }
@@ -2224,7 +2274,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ItemsCount_EN;
+                    case Language.EN: return ItemsCount_EN;
                     default: return ItemsCount_NotFound;
                 }
             }
@@ -2238,7 +2288,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return LastName_EN;
+                    case Language.EN: return LastName_EN;
                     default: return LastName_NotFound;
                 }
             }
@@ -2252,7 +2302,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return LastNameRequired_EN;
+                    case Language.EN: return LastNameRequired_EN;
                     default: return LastNameRequired_NotFound;
                 }
             }
@@ -2266,7 +2316,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Loading_EN;
+                    case Language.EN: return Loading_EN;
                     default: return Loading_NotFound;
                 }
             }
@@ -2280,7 +2330,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Login_EN;
+                    case Language.EN: return Login_EN;
                     default: return Login_NotFound;
                 }
             }
@@ -2294,7 +2344,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return LoginFail_EN;
+                    case Language.EN: return LoginFail_EN;
                     default: return LoginFail_NotFound;
                 }
             }
@@ -2311,7 +2361,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Menu_EN;
+                    case Language.EN: return Menu_EN;
                     default: return Menu_NotFound;
                 }
             }
@@ -2325,7 +2375,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return MissingNewPin_EN;
+                    case Language.EN: return MissingNewPin_EN;
                     default: return MissingNewPin_NotFound;
                 }
             }
@@ -2339,7 +2389,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ModeOfTransportation_EN;
+                    case Language.EN: return ModeOfTransportation_EN;
                     default: return ModeOfTransportation_NotFound;
                 }
             }
@@ -2353,7 +2403,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ModifyTravel_EN;
+                    case Language.EN: return ModifyTravel_EN;
                     default: return ModifyTravel_NotFound;
                 }
             }
@@ -2367,7 +2417,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Name_EN;
+                    case Language.EN: return Name_EN;
                     default: return Name_NotFound;
                 }
             }
@@ -2381,7 +2431,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NewPassword_EN;
+                    case Language.EN: return NewPassword_EN;
                     default: return NewPassword_NotFound;
                 }
             }
@@ -2395,7 +2445,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NewPasswordConfirmation_EN;
+                    case Language.EN: return NewPasswordConfirmation_EN;
                     default: return NewPasswordConfirmation_NotFound;
                 }
             }
@@ -2409,7 +2459,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NewPasswordRequired_EN;
+                    case Language.EN: return NewPasswordRequired_EN;
                     default: return NewPasswordRequired_NotFound;
                 }
             }
@@ -2423,7 +2473,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NewPinCode_EN;
+                    case Language.EN: return NewPinCode_EN;
                     default: return NewPinCode_NotFound;
                 }
             }
@@ -2440,7 +2490,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NoCodeRemaining_EN;
+                    case Language.EN: return NoCodeRemaining_EN;
                     default: return NoCodeRemaining_NotFound;
                 }
             }
@@ -2454,7 +2504,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NoDocument_EN;
+                    case Language.EN: return NoDocument_EN;
                     default: return NoDocument_NotFound;
                 }
             }
@@ -2471,7 +2521,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NoGoodsDeclared_EN;
+                    case Language.EN: return NoGoodsDeclared_EN;
                     default: return NoGoodsDeclared_NotFound;
                 }
             }
@@ -2485,7 +2535,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NoNotification_EN;
+                    case Language.EN: return NoNotification_EN;
                     default: return NoNotification_NotFound;
                 }
             }
@@ -2499,7 +2549,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NoPreDeclaration_EN;
+                    case Language.EN: return NoPreDeclaration_EN;
                     default: return NoPreDeclaration_NotFound;
                 }
             }
@@ -2513,7 +2563,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Notifications_EN;
+                    case Language.EN: return Notifications_EN;
                     default: return Notifications_NotFound;
                 }
             }
@@ -2531,7 +2581,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NotificationsCarnet_EN;
+                    case Language.EN: return NotificationsCarnet_EN;
                     default: return NotificationsCarnet_NotFound;
                 }
             }
@@ -2545,7 +2595,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NotificationsSeeLess_EN;
+                    case Language.EN: return NotificationsSeeLess_EN;
                     default: return NotificationsSeeLess_NotFound;
                 }
             }
@@ -2559,7 +2609,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NotificationsSeeMore_EN;
+                    case Language.EN: return NotificationsSeeMore_EN;
                     default: return NotificationsSeeMore_NotFound;
                 }
             }
@@ -2576,7 +2626,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NotificationsText_EN;
+                    case Language.EN: return NotificationsText_EN;
                     default: return NotificationsText_NotFound;
                 }
             }
@@ -2595,7 +2645,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NotificationsType1_EN;
+                    case Language.EN: return NotificationsType1_EN;
                     default: return NotificationsType1_NotFound;
                 }
             }
@@ -2609,7 +2659,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NotificationsType2_EN;
+                    case Language.EN: return NotificationsType2_EN;
                     default: return NotificationsType2_NotFound;
                 }
             }
@@ -2623,7 +2673,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NotificationsType3_EN;
+                    case Language.EN: return NotificationsType3_EN;
                     default: return NotificationsType3_NotFound;
                 }
             }
@@ -2637,7 +2687,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NotificationsType4_EN;
+                    case Language.EN: return NotificationsType4_EN;
                     default: return NotificationsType4_NotFound;
                 }
             }
@@ -2651,7 +2701,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NotificationsTypeAll_EN;
+                    case Language.EN: return NotificationsTypeAll_EN;
                     default: return NotificationsTypeAll_NotFound;
                 }
             }
@@ -2665,7 +2715,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NoTravel_EN;
+                    case Language.EN: return NoTravel_EN;
                     default: return NoTravel_NotFound;
                 }
             }
@@ -2682,7 +2732,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NPA_EN;
+                    case Language.EN: return NPA_EN;
                     default: return NPA_NotFound;
                 }
             }
@@ -2696,7 +2746,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return NpaRequired_EN;
+                    case Language.EN: return NpaRequired_EN;
                     default: return NpaRequired_NotFound;
                 }
             }
@@ -2710,7 +2760,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return OldPassword_EN;
+                    case Language.EN: return OldPassword_EN;
                     default: return OldPassword_NotFound;
                 }
             }
@@ -2724,7 +2774,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return OldPinCode_EN;
+                    case Language.EN: return OldPinCode_EN;
                     default: return OldPinCode_NotFound;
                 }
             }
@@ -2738,7 +2788,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Order_EN;
+                    case Language.EN: return Order_EN;
                     default: return Order_NotFound;
                 }
             }
@@ -2752,7 +2802,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return OrderAdditionalTravels_EN;
+                    case Language.EN: return OrderAdditionalTravels_EN;
                     default: return OrderAdditionalTravels_NotFound;
                 }
             }
@@ -2766,7 +2816,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return OrderSets_EN;
+                    case Language.EN: return OrderSets_EN;
                     default: return OrderSets_NotFound;
                 }
             }
@@ -2780,7 +2830,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return OtherCountryName_EN;
+                    case Language.EN: return OtherCountryName_EN;
                     default: return OtherCountryName_NotFound;
                 }
             }
@@ -2794,7 +2844,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PackagingDetails_EN;
+                    case Language.EN: return PackagingDetails_EN;
                     default: return PackagingDetails_NotFound;
                 }
             }
@@ -2808,7 +2858,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PackagingDetailsMore_EN;
+                    case Language.EN: return PackagingDetailsMore_EN;
                     default: return PackagingDetailsMore_NotFound;
                 }
             }
@@ -2822,7 +2872,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Password_EN;
+                    case Language.EN: return Password_EN;
                     default: return Password_NotFound;
                 }
             }
@@ -2836,7 +2886,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PasswordConfirmation_EN;
+                    case Language.EN: return PasswordConfirmation_EN;
                     default: return PasswordConfirmation_NotFound;
                 }
             }
@@ -2850,7 +2900,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PasswordConfirmInvalid_EN;
+                    case Language.EN: return PasswordConfirmInvalid_EN;
                     default: return PasswordConfirmInvalid_NotFound;
                 }
             }
@@ -2864,7 +2914,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PasswordConfirmRequired_EN;
+                    case Language.EN: return PasswordConfirmRequired_EN;
                     default: return PasswordConfirmRequired_NotFound;
                 }
             }
@@ -2878,7 +2928,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PasswordInvalid_EN;
+                    case Language.EN: return PasswordInvalid_EN;
                     default: return PasswordInvalid_NotFound;
                 }
             }
@@ -2892,7 +2942,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PasswordMatch_EN;
+                    case Language.EN: return PasswordMatch_EN;
                     default: return PasswordMatch_NotFound;
                 }
             }
@@ -2906,7 +2956,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PasswordRequired_EN;
+                    case Language.EN: return PasswordRequired_EN;
                     default: return PasswordRequired_NotFound;
                 }
             }
@@ -2920,7 +2970,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PersonalInformations_EN;
+                    case Language.EN: return PersonalInformations_EN;
                     default: return PersonalInformations_NotFound;
                 }
             }
@@ -2934,7 +2984,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PinCode_EN;
+                    case Language.EN: return PinCode_EN;
                     default: return PinCode_NotFound;
                 }
             }
@@ -2948,7 +2998,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PinCodeConfirmation_EN;
+                    case Language.EN: return PinCodeConfirmation_EN;
                     default: return PinCodeConfirmation_NotFound;
                 }
             }
@@ -2962,7 +3012,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PinCodeConfirmationInvalid_EN;
+                    case Language.EN: return PinCodeConfirmationInvalid_EN;
                     default: return PinCodeConfirmationInvalid_NotFound;
                 }
             }
@@ -2976,7 +3026,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PinCodeConfirmationRequired_EN;
+                    case Language.EN: return PinCodeConfirmationRequired_EN;
                     default: return PinCodeConfirmationRequired_NotFound;
                 }
             }
@@ -2994,7 +3044,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PinCodeInvalid_EN;
+                    case Language.EN: return PinCodeInvalid_EN;
                     default: return PinCodeInvalid_NotFound;
                 }
             }
@@ -3008,7 +3058,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PinCodeRequired_EN;
+                    case Language.EN: return PinCodeRequired_EN;
                     default: return PinCodeRequired_NotFound;
                 }
             }
@@ -3025,7 +3075,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Positions_EN;
+                    case Language.EN: return Positions_EN;
                     default: return Positions_NotFound;
                 }
             }
@@ -3039,7 +3089,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PositionsInGeneralList_EN;
+                    case Language.EN: return PositionsInGeneralList_EN;
                     default: return PositionsInGeneralList_NotFound;
                 }
             }
@@ -3053,7 +3103,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PredeclarationAttachments_EN;
+                    case Language.EN: return PredeclarationAttachments_EN;
                     default: return PredeclarationAttachments_NotFound;
                 }
             }
@@ -3067,7 +3117,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PreDeclarationDeleteError_EN;
+                    case Language.EN: return PreDeclarationDeleteError_EN;
                     default: return PreDeclarationDeleteError_NotFound;
                 }
             }
@@ -3081,7 +3131,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PreDeclarationDocumentsCarnet_EN;
+                    case Language.EN: return PreDeclarationDocumentsCarnet_EN;
                     default: return PreDeclarationDocumentsCarnet_NotFound;
                 }
             }
@@ -3095,7 +3145,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PreDeclarationDocumentsDecla_EN;
+                    case Language.EN: return PreDeclarationDocumentsDecla_EN;
                     default: return PreDeclarationDocumentsDecla_NotFound;
                 }
             }
@@ -3109,7 +3159,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Documents";
+                    case Language.EN: return "Documents";
                     default: return PreDeclarationDocumentsTitle_NotFound;
                 }
             }
@@ -3123,7 +3173,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PredeclarationOptions_EN;
+                    case Language.EN: return PredeclarationOptions_EN;
                     default: return PredeclarationOptions_NotFound;
                 }
             }
@@ -3137,7 +3187,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PredeclarationRequiredAttachment_EN;
+                    case Language.EN: return PredeclarationRequiredAttachment_EN;
                     default: return PredeclarationRequiredAttachment_NotFound;
                 }
             }
@@ -3151,7 +3201,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PreDeclarations_EN;
+                    case Language.EN: return PreDeclarations_EN;
                     default: return PreDeclarations_NotFound;
                 }
             }
@@ -3168,7 +3218,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PreDeclarationsDisabled_EN;
+                    case Language.EN: return PreDeclarationsDisabled_EN;
                     default: return PreDeclarationsDisabled_NotFound;
                 }
             }
@@ -3182,7 +3232,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Preferences_EN;
+                    case Language.EN: return Preferences_EN;
                     default: return Preferences_NotFound;
                 }
             }
@@ -3196,7 +3246,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PrepareTravel_EN;
+                    case Language.EN: return PrepareTravel_EN;
                     default: return PrepareTravel_NotFound;
                 }
             }
@@ -3210,7 +3260,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Private_EN;
+                    case Language.EN: return Private_EN;
                     default: return Private_NotFound;
                 }
             }
@@ -3224,7 +3274,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ProfileValidation_EN;
+                    case Language.EN: return ProfileValidation_EN;
                     default: return ProfileValidation_NotFound;
                 }
             }
@@ -3238,7 +3288,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return PushNotifications_EN;
+                    case Language.EN: return PushNotifications_EN;
                     default: return PushNotifications_NotFound;
                 }
             }
@@ -3252,7 +3302,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return QrCodeInvalid_EN;
+                    case Language.EN: return QrCodeInvalid_EN;
                     default: return QrCodeInvalid_NotFound;
                 }
             }
@@ -3266,7 +3316,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return QrCodeValid_EN;
+                    case Language.EN: return QrCodeValid_EN;
                     default: return QrCodeValid_NotFound;
                 }
             }
@@ -3280,7 +3330,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ReadOnly_EN;
+                    case Language.EN: return ReadOnly_EN;
                     default: return ReadOnly_NotFound;
                 }
             }
@@ -3294,7 +3344,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Register_EN;
+                    case Language.EN: return Register_EN;
                     default: return Register_NotFound;
                 }
             }
@@ -3311,7 +3361,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return RegisterFail500_EN;
+                    case Language.EN: return RegisterFail500_EN;
                     default: return RegisterFail500_NotFound;
                 }
             }
@@ -3325,7 +3375,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Remarks_EN;
+                    case Language.EN: return Remarks_EN;
                     default: return Remarks_NotFound;
                 }
             }
@@ -3339,7 +3389,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Remove_EN;
+                    case Language.EN: return Remove_EN;
                     default: return Remove_NotFound;
                 }
             }
@@ -3353,7 +3403,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return RemovePreDeclarationFileText_EN;
+                    case Language.EN: return RemovePreDeclarationFileText_EN;
                     default: return RemovePreDeclarationFileText_NotFound;
                 }
             }
@@ -3367,7 +3417,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Delete";
+                    case Language.EN: return "Delete";
                     default: return RemovePreDeclarationFileTitle_NotFound;
                 }
             }
@@ -3381,7 +3431,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Representative_EN;
+                    case Language.EN: return Representative_EN;
                     default: return Representative_NotFound;
                 }
             }
@@ -3395,7 +3445,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return RepresentativeName_EN;
+                    case Language.EN: return RepresentativeName_EN;
                     default: return RepresentativeName_NotFound;
                 }
             }
@@ -3409,7 +3459,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Representatives_EN;
+                    case Language.EN: return Representatives_EN;
                     default: return Representatives_NotFound;
                 }
             }
@@ -3423,7 +3473,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Reset password";
+                    case Language.EN: return "Reset password";
                     default: return ResetPasswordButton_NotFound;
                 }
             }
@@ -3437,7 +3487,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ResetPasswordFail_EN;
+                    case Language.EN: return ResetPasswordFail_EN;
                     default: return ResetPasswordFail_NotFound;
                 }
             }
@@ -3451,7 +3501,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ResetPasswordIntro_EN;
+                    case Language.EN: return ResetPasswordIntro_EN;
                     default: return ResetPasswordIntro_NotFound;
                 }
             }
@@ -3465,7 +3515,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Reset password";
+                    case Language.EN: return "Reset password";
                     default: return ResetPasswordTitle_NotFound;
                 }
             }
@@ -3479,7 +3529,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ResetPasswordUserUnknown_EN;
+                    case Language.EN: return ResetPasswordUserUnknown_EN;
                     default: return ResetPasswordUserUnknown_NotFound;
                 }
             }
@@ -3493,7 +3543,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ResetPasswordValidateSms_EN;
+                    case Language.EN: return ResetPasswordValidateSms_EN;
                     default: return ResetPasswordValidateSms_NotFound;
                 }
             }
@@ -3507,7 +3557,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Return_EN;
+                    case Language.EN: return Return_EN;
                     default: return Return_NotFound;
                 }
             }
@@ -3521,7 +3571,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return SameFromTo_EN;
+                    case Language.EN: return SameFromTo_EN;
                     default: return SameFromTo_NotFound;
                 }
             }
@@ -3535,7 +3585,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Save_EN;
+                    case Language.EN: return Save_EN;
                     default: return Save_NotFound;
                 }
             }
@@ -3549,7 +3599,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Sea_EN;
+                    case Language.EN: return Sea_EN;
                     default: return Sea_NotFound;
                 }
             }
@@ -3563,7 +3613,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Select_EN;
+                    case Language.EN: return Select_EN;
                     default: return Select_NotFound;
                 }
             }
@@ -3577,7 +3627,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return SelectAllGoods_EN;
+                    case Language.EN: return SelectAllGoods_EN;
                     default: return SelectAllGoods_NotFound;
                 }
             }
@@ -3591,7 +3641,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return SelectCarnet_EN;
+                    case Language.EN: return SelectCarnet_EN;
                     default: return SelectCarnet_NotFound;
                 }
             }
@@ -3605,7 +3655,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return SelectGoods_EN;
+                    case Language.EN: return SelectGoods_EN;
                     default: return SelectGoods_NotFound;
                 }
             }
@@ -3619,7 +3669,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return SelectNumberOfGoods_EN;
+                    case Language.EN: return SelectNumberOfGoods_EN;
                     default: return SelectNumberOfGoods_NotFound;
                 }
             }
@@ -3633,7 +3683,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Send";
+                    case Language.EN: return "Send";
                     default: return Send_NotFound;
                 }
             }
@@ -3647,7 +3697,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return SendPredeclarationText_EN;
+                    case Language.EN: return SendPredeclarationText_EN;
                     default: return SendPredeclarationText_NotFound;
                 }
             }
@@ -3661,7 +3711,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Send";
+                    case Language.EN: return "Send";
                     default: return SendPredeclarationTitle_NotFound;
                 }
             }
@@ -3675,7 +3725,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Sets_EN;
+                    case Language.EN: return Sets_EN;
                     default: return Sets_NotFound;
                 }
             }
@@ -3689,7 +3739,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Settings_EN;
+                    case Language.EN: return Settings_EN;
                     default: return Settings_NotFound;
                 }
             }
@@ -3703,7 +3753,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Shares_EN;
+                    case Language.EN: return Shares_EN;
                     default: return Shares_NotFound;
                 }
             }
@@ -3724,7 +3774,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ShareText_EN;
+                    case Language.EN: return ShareText_EN;
                     default: return ShareText_NotFound;
                 }
             }
@@ -3742,7 +3792,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ShareTravelText_EN;
+                    case Language.EN: return ShareTravelText_EN;
                     default: return ShareTravelText_NotFound;
                 }
             }
@@ -3756,7 +3806,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ShareTravelTitle_EN;
+                    case Language.EN: return ShareTravelTitle_EN;
                     default: return ShareTravelTitle_NotFound;
                 }
             }
@@ -3770,7 +3820,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ShipmentNumber_EN;
+                    case Language.EN: return ShipmentNumber_EN;
                     default: return ShipmentNumber_NotFound;
                 }
             }
@@ -3784,7 +3834,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return SmsCode_EN;
+                    case Language.EN: return SmsCode_EN;
                     default: return SmsCode_NotFound;
                 }
             }
@@ -3801,7 +3851,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return SmsCodeCantReceive_EN;
+                    case Language.EN: return SmsCodeCantReceive_EN;
                     default: return SmsCodeCantReceive_NotFound;
                 }
             }
@@ -3815,7 +3865,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return SmsRequired_EN;
+                    case Language.EN: return SmsRequired_EN;
                     default: return SmsRequired_NotFound;
                 }
             }
@@ -3829,7 +3879,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return State_EN;
+                    case Language.EN: return State_EN;
                     default: return State_NotFound;
                 }
             }
@@ -3843,7 +3893,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Street1_EN;
+                    case Language.EN: return Street1_EN;
                     default: return Street1_NotFound;
                 }
             }
@@ -3857,7 +3907,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Street1Required_EN;
+                    case Language.EN: return Street1Required_EN;
                     default: return Street1Required_NotFound;
                 }
             }
@@ -3875,7 +3925,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return subscribe_EN;
+                    case Language.EN: return subscribe_EN;
                     default: return subscribe_NotFound;
                 }
             }
@@ -3889,7 +3939,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TermsAndConditions_EN;
+                    case Language.EN: return TermsAndConditions_EN;
                     default: return TermsAndConditions_NotFound;
                 }
             }
@@ -3906,7 +3956,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Title_EN;
+                    case Language.EN: return Title_EN;
                     default: return Title_NotFound;
                 }
             }
@@ -3920,7 +3970,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TitleMr_EN;
+                    case Language.EN: return TitleMr_EN;
                     default: return TitleMr_NotFound;
                 }
             }
@@ -3934,7 +3984,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TitleMrs_EN;
+                    case Language.EN: return TitleMrs_EN;
                     default: return TitleMrs_NotFound;
                 }
             }
@@ -3948,7 +3998,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TitleMs_EN;
+                    case Language.EN: return TitleMs_EN;
                     default: return TitleMs_NotFound;
                 }
             }
@@ -3962,7 +4012,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TitleRequired_EN;
+                    case Language.EN: return TitleRequired_EN;
                     default: return TitleRequired_NotFound;
                 }
             }
@@ -3979,7 +4029,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return To_EN;
+                    case Language.EN: return To_EN;
                     default: return To_NotFound;
                 }
             }
@@ -3996,7 +4046,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ToCountry_EN;
+                    case Language.EN: return ToCountry_EN;
                     default: return ToCountry_NotFound;
                 }
             }
@@ -4010,7 +4060,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Total_EN;
+                    case Language.EN: return Total_EN;
                     default: return Total_NotFound;
                 }
             }
@@ -4024,7 +4074,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TotalValue_EN;
+                    case Language.EN: return TotalValue_EN;
                     default: return TotalValue_NotFound;
                 }
             }
@@ -4038,7 +4088,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TotalWeight_EN;
+                    case Language.EN: return TotalWeight_EN;
                     default: return TotalWeight_NotFound;
                 }
             }
@@ -4052,7 +4102,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TransactionCode_EN;
+                    case Language.EN: return TransactionCode_EN;
                     default: return TransactionCode_NotFound;
                 }
             }
@@ -4066,7 +4116,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Transactions_EN;
+                    case Language.EN: return Transactions_EN;
                     default: return Transactions_NotFound;
                 }
             }
@@ -4083,7 +4133,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Transfert_EN;
+                    case Language.EN: return Transfert_EN;
                     default: return Transfert_NotFound;
                 }
             }
@@ -4097,7 +4147,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Transit_EN;
+                    case Language.EN: return Transit_EN;
                     default: return Transit_NotFound;
                 }
             }
@@ -4111,7 +4161,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Transits_EN;
+                    case Language.EN: return Transits_EN;
                     default: return Transits_NotFound;
                 }
             }
@@ -4125,7 +4175,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TransportMean_EN;
+                    case Language.EN: return TransportMean_EN;
                     default: return TransportMean_NotFound;
                 }
             }
@@ -4139,7 +4189,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TransportMode_EN;
+                    case Language.EN: return TransportMode_EN;
                     default: return TransportMode_NotFound;
                 }
             }
@@ -4157,7 +4207,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TransportMode1_EN;
+                    case Language.EN: return TransportMode1_EN;
                     default: return TransportMode1_NotFound;
                 }
             }
@@ -4171,7 +4221,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TransportMode2_EN;
+                    case Language.EN: return TransportMode2_EN;
                     default: return TransportMode2_NotFound;
                 }
             }
@@ -4185,7 +4235,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Travel not found";
+                    case Language.EN: return "Travel not found";
                     default: return TravelNotFound_NotFound;
                 }
             }
@@ -4199,7 +4249,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TravelPrepareNotPossible_EN;
+                    case Language.EN: return TravelPrepareNotPossible_EN;
                     default: return TravelPrepareNotPossible_NotFound;
                 }
             }
@@ -4213,7 +4263,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TravelReadonly_EN;
+                    case Language.EN: return TravelReadonly_EN;
                     default: return TravelReadonly_NotFound;
                 }
             }
@@ -4227,7 +4277,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Travels_EN;
+                    case Language.EN: return Travels_EN;
                     default: return Travels_NotFound;
                 }
             }
@@ -4241,7 +4291,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TravelSaveError_EN;
+                    case Language.EN: return TravelSaveError_EN;
                     default: return TravelSaveError_NotFound;
                 }
             }
@@ -4255,7 +4305,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TripReference_EN;
+                    case Language.EN: return TripReference_EN;
                     default: return TripReference_NotFound;
                 }
             }
@@ -4269,7 +4319,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TripReferencePlaceholder_EN;
+                    case Language.EN: return TripReferencePlaceholder_EN;
                     default: return TripReferencePlaceholder_NotFound;
                 }
             }
@@ -4286,7 +4336,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Type_EN;
+                    case Language.EN: return Type_EN;
                     default: return Type_NotFound;
                 }
             }
@@ -4305,7 +4355,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Type1_EN;
+                    case Language.EN: return Type1_EN;
                     default: return Type1_NotFound;
                 }
             }
@@ -4319,7 +4369,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Type2_EN;
+                    case Language.EN: return Type2_EN;
                     default: return Type2_NotFound;
                 }
             }
@@ -4333,7 +4383,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Type3_EN;
+                    case Language.EN: return Type3_EN;
                     default: return Type3_NotFound;
                 }
             }
@@ -4347,7 +4397,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Type4_EN;
+                    case Language.EN: return Type4_EN;
                     default: return Type4_NotFound;
                 }
             }
@@ -4361,7 +4411,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Type5_EN;
+                    case Language.EN: return Type5_EN;
                     default: return Type5_NotFound;
                 }
             }
@@ -4375,7 +4425,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Type6_EN;
+                    case Language.EN: return Type6_EN;
                     default: return Type6_NotFound;
                 }
             }
@@ -4389,7 +4439,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Type7_EN;
+                    case Language.EN: return Type7_EN;
                     default: return Type7_NotFound;
                 }
             }
@@ -4403,7 +4453,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Type8_EN;
+                    case Language.EN: return Type8_EN;
                     default: return Type8_NotFound;
                 }
             }
@@ -4417,7 +4467,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TypeExit_EN;
+                    case Language.EN: return TypeExit_EN;
                     default: return TypeExit_NotFound;
                 }
             }
@@ -4431,7 +4481,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return TypeRequired_EN;
+                    case Language.EN: return TypeRequired_EN;
                     default: return TypeRequired_NotFound;
                 }
             }
@@ -4445,7 +4495,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return UndergoneProcesAbroadGoods_EN;
+                    case Language.EN: return UndergoneProcesAbroadGoods_EN;
                     default: return UndergoneProcesAbroadGoods_NotFound;
                 }
             }
@@ -4459,7 +4509,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return UnselectAllGoods_EN;
+                    case Language.EN: return UnselectAllGoods_EN;
                     default: return UnselectAllGoods_NotFound;
                 }
             }
@@ -4473,7 +4523,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Update_EN;
+                    case Language.EN: return Update_EN;
                     default: return Update_NotFound;
                 }
             }
@@ -4490,7 +4540,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Email";
+                    case Language.EN: return "Email";
                     default: return Username_NotFound;
                 }
             }
@@ -4504,7 +4554,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Validate_EN;
+                    case Language.EN: return Validate_EN;
                     default: return Validate_NotFound;
                 }
             }
@@ -4518,7 +4568,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ValidationErrorDifferentCode_EN;
+                    case Language.EN: return ValidationErrorDifferentCode_EN;
                     default: return ValidationErrorDifferentCode_NotFound;
                 }
             }
@@ -4532,7 +4582,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ValidationErrorNoCode_EN;
+                    case Language.EN: return ValidationErrorNoCode_EN;
                     default: return ValidationErrorNoCode_NotFound;
                 }
             }
@@ -4549,7 +4599,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return "Travel not found";
+                    case Language.EN: return "Travel not found";
                     default: return ValidationErrorNoTravel_NotFound;
                 }
             }
@@ -4563,7 +4613,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ValidationErrorNotSameDeclaredGoods_EN;
+                    case Language.EN: return ValidationErrorNotSameDeclaredGoods_EN;
                     default: return ValidationErrorNotSameDeclaredGoods_NotFound;
                 }
             }
@@ -4577,7 +4627,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ValidationErrorNotSameDefinitiveImportationGoods_EN;
+                    case Language.EN: return ValidationErrorNotSameDefinitiveImportationGoods_EN;
                     default: return ValidationErrorNotSameDefinitiveImportationGoods_NotFound;
                 }
             }
@@ -4591,7 +4641,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ValidationGoodsMarkeds_EN;
+                    case Language.EN: return ValidationGoodsMarkeds_EN;
                     default: return ValidationGoodsMarkeds_NotFound;
                 }
             }
@@ -4605,7 +4655,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return Validity_EN;
+                    case Language.EN: return Validity_EN;
                     default: return Validity_NotFound;
                 }
             }
@@ -4619,7 +4669,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return VerificationCode_EN;
+                    case Language.EN: return VerificationCode_EN;
                     default: return VerificationCode_NotFound;
                 }
             }
@@ -4633,7 +4683,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ViaCountry_EN;
+                    case Language.EN: return ViaCountry_EN;
                     default: return ViaCountry_NotFound;
                 }
             }
@@ -4647,7 +4697,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.English: return ViaLocationCityEventUse_EN;
+                    case Language.EN: return ViaLocationCityEventUse_EN;
                     default: return ViaLocationCityEventUse_NotFound;
                 }
             }

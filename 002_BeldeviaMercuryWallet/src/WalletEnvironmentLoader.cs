@@ -8,6 +8,6 @@ namespace Beldevia.Mercury.Wallet
     /// </summary>
     public class WalletEnvironmentLoader : IEnvironmentLoader
     {
-        public Common.Services.Environment Current => Common.Services.Environment.Production;
+        public Common.Services.Environment Current => Common.Services.Environment.Prod;
     }
 }

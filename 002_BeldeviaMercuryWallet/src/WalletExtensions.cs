@@ -42,21 +42,21 @@ namespace Beldevia.Mercury.Wallet
             {
                 case Common.Models.TransactionType.Validation:
                     return Dict.Type1;
-                case Common.Models.TransactionType.LocalVoucher:
+                case Common.Models.TransactionType.Export:
                     // When the country allows pre-export, a local voucher is shown with the exit
                     // wording instead of its own label.
                     return countryAllowPreExport ? Dict.TypeExit : Dict.Type2;
-                case Common.Models.TransactionType.Exit:
+                case Common.Models.TransactionType.Import:
                     return Dict.Type3;
-                case Common.Models.TransactionType.Requisition:
+                case Common.Models.TransactionType.ReExport:
                     return Dict.Type4;
-                case Common.Models.TransactionType.CancelExit:
+                case Common.Models.TransactionType.ReImport:
                     return Dict.Type5;
-                case Common.Models.TransactionType.IncreaseValue:
+                case Common.Models.TransactionType.TransitIn:
                     return Dict.Type6;
-                case Common.Models.TransactionType.DecreaseValue:
+                case Common.Models.TransactionType.TransitOut:
                     return Dict.Type7;
-                case Common.Models.TransactionType.CancelRequisition:
+                case Common.Models.TransactionType.PreExport:
                     return Dict.Type8;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(type), type, null);
@@ -68,7 +68,7 @@ namespace Beldevia.Mercury.Wallet
         /// value as text, for example "3" for a member whose value is 3.
         /// </summary>
         public static string ComputeTransactionType(this TransactionType type, bool countryAllowPreExport)
-            => type == TransactionType.Exit && countryAllowPreExport
+            => type == TransactionType.Export && countryAllowPreExport
                 ? "Exit"
                 : ((int)type).ToString();
 
@@ -172,11 +172,11 @@ namespace Beldevia.Mercury.Wallet
         }
 
         /// <summary>
-        /// Every status other than Active and Utilizado counts as blocked, including any status
+        /// Every status other than Activated and Issued counts as blocked, including any status
         /// added later.
         /// </summary>
         public static bool IsBlocked(this WalletCarnet carnet)
-            => carnet.Status != CarnetStatus.Active && carnet.Status != CarnetStatus.Utilizado;
+            => carnet.Status != CarnetStatus.Activated && carnet.Status != CarnetStatus.Issued;
 
         /// <summary>
         /// Returns a new array one longer with the item at the end; a null or empty input yields a

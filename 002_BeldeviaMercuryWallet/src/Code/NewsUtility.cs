@@ -5,7 +5,6 @@ using System.Linq;
 using Beldevia.Mercury.Common.Services.DataContracts;
 using Beldevia.Mercury.Wallet.Files;
 using Beldevia.Mercury.Wallet.Models;
-using Beldevia.Mercury.Wallet.Tranversal;
 
 namespace Beldevia.Mercury.Wallet.Code
 {

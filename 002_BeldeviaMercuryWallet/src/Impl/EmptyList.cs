@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 
 namespace Beldevia.Mercury.Wallet.Impl
 {
@@ -8,5 +10,15 @@ namespace Beldevia.Mercury.Wallet.Impl
     public static class EmptyList
     {
         public static IList<T> Create<T>() => new EmptyList<T>();
+    }
+
+    /// <summary>
+    /// A list with no items; adding to it is refused.
+    /// </summary>
+    public class EmptyList<T> : ReadOnlyCollection<T>
+    {
+        public EmptyList() : base(Array.Empty<T>())
+        {
+        }
     }
 }

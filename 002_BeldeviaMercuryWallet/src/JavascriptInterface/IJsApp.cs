@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Beldevia.Mercury.Common.Models;
 using Beldevia.Mercury.Common.Services.DataContracts;
 using Beldevia.Mercury.Wallet.Models;
+using TransactionType = Beldevia.Mercury.Common.Models.TransactionType;
 
 namespace Beldevia.Mercury.Wallet.JavascriptInterface
 {

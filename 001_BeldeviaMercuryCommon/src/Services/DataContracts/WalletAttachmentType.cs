@@ -22,5 +22,17 @@ namespace Beldevia.Mercury.Common.Services.DataContracts
 
         [EnumMember]
         PreDeclarationDocument = 3,
+
+        [EnumMember]
+        PreDeclarationCarnetA = 4,
+
+        [EnumMember]
+        PreDeclarationCarnetOfficial = 5,
+
+        [EnumMember]
+        Local = 6,
+
+        [EnumMember]
+        Transport = 7,
     }
 }
