@@ -22,7 +22,7 @@ namespace Beldevia.Mercury.Common.Crypto
 
             // The capacity is capped at the input length, which is enough because the output is
             // never longer.
-            var sb = new StringBuilder( base64.Length, base64.Length );
+            var sb = new StringBuilder( base64.Length, Math.Max( base64.Length, 1 ) );
 
             foreach( var c in base64 ) {
                 switch( c ) {
