@@ -37,6 +37,7 @@ namespace Beldevia.Mercury.Wallet.Code
             if (splitted == null || splitted.Length != 2 || !long.TryParse(splitted[0], out carnetId) ||
                 !Guid.TryParse(splitted[1], out itemId))
             {
+                carnetId = 0;
                 return false;
             }
 
