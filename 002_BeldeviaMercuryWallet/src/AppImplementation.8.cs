@@ -317,6 +317,8 @@ namespace Beldevia.Mercury.Wallet
                 {
                     RemoveCarnet(carnetList);
                 }
+
+                _firstSync = false;
             }
             catch (Exception ex)
             {

@@ -141,7 +141,7 @@ namespace Beldevia.Mercury.Wallet
                     // values stay in wantedStatus and are applied at the end of Init.
                     if (wantedStatus == StatusWall || wantedStatus <= 0)
                     {
-                        _status = StatusLogin;
+                        wantedStatus = StatusLogin;
                     }
 
                     // Auto-login stores the PIN hash and master key under the fixed
@@ -297,11 +297,22 @@ namespace Beldevia.Mercury.Wallet
 
         /// <summary>
         /// Each call runs on the thread pool and answers later through InvokeReply with the same
-        /// id. The interface must match replies by id, not by order.
+        /// id. The interface must match replies by id, not by order. A call that throws is only
+        /// logged and gets no reply.
         /// </summary>
         public void Call(int id, string method, string data)
         {
-            ThreadPool.QueueUserWorkItem(async o => await DoCall(id, method, data));
+            ThreadPool.QueueUserWorkItem(async o =>
+            {
+                try
+                {
+                    await DoCall(id, method, data);
+                }
+                catch (Exception ex)
+                {
+                    SaveException(ex);
+                }
+            });
         }
 
         private async Task DoCall(int id, string method, string data)
@@ -724,7 +735,7 @@ namespace Beldevia.Mercury.Wallet
 
                 return new RegisterResponse {Success = true};
             }
-            catch (FaultException<ServiceOperationFault> fault)
+            catch (FaultException<ServiceOperationFault> fault) when (fault.Detail.ValidationErrors != null)
             {
                 SaveException(fault);
                 // Validation faults return their messages for display. Any other error is reported
@@ -866,6 +877,7 @@ namespace Beldevia.Mercury.Wallet
                 SavePinCode(model.PinCode, StatusLogin, contact.Country);
 
                 _status = StatusWall;
+                SetLogin(true, true);
 
                 return new ResetPasswordResult {Success = true};
             }

@@ -93,6 +93,11 @@ namespace Beldevia.Mercury.Tests.Wallet
         }
 
         /// <summary>
+        /// The lines the stand-in has printed so far.
+        /// </summary>
+        public static string[] NicsLines() => NicsOutput.ToArray();
+
+        /// <summary>
         /// The last SMS code the stand-in printed for that phone number.
         /// </summary>
         public static string SmsCode(string phone)
