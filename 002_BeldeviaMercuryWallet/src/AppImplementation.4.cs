@@ -271,8 +271,7 @@ namespace Beldevia.Mercury.Wallet
         };
 
         /// <summary>
-        /// Only fields present on PreDeclaration are copied; CarnetId and Index are not touched on
-        /// the target.
+        /// Only fields present on PreDeclaration are copied; the target has no CarnetId.
         /// </summary>
         private static void Map(PreDeclaration st, WalletPreDeclaration wt, IEnumerable<CustomsOfficeElement> customs)
         {
@@ -288,6 +287,7 @@ namespace Beldevia.Mercury.Wallet
 
             wt.Id = st.Id;
             wt.Type = st.Type.ToModel();
+            wt.Index = st.Index;
             wt.CustomsOfficeCode = st.CustomsOfficeCode;
             wt.ArrivalDate = st.ArrivalDate;
             wt.TransportMode = st.TransportMode.ToModel();

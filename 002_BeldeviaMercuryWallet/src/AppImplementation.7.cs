@@ -60,9 +60,9 @@ namespace Beldevia.Mercury.Wallet
                 // Older stored carnets may have no Shares list, so it is created before lookup and
                 // before a new link is added.
                 carnetStorage.Shares ??= new List<ShareVoucherStorage>();
-                // A cached share matches only on CodeType and a non-null TransitIndex; requests
-                // with a null TransitIndex never reuse a link and always call the service.
-                var shareStorage = carnetStorage.Shares.FirstOrDefault(c => c.CodeType == request.CodeType &&
+                // A cached share matches only on the travel, CodeType and a non-null TransitIndex;
+                // requests with a null TransitIndex never reuse a link and always call the service.
+                var shareStorage = carnetStorage.Shares.FirstOrDefault(c => c.TravelId == request.TravelId && c.CodeType == request.CodeType &&
                     c.TransitIndex.HasValue && c.TransitIndex == request.TransitIndex);
 
                 if (shareStorage is not null)

@@ -407,9 +407,20 @@ public sealed class NicsState
         else _devices[Key(c, d)] = new DeviceRecord {Device = d};
     }
 
+    /// <summary>
+    /// The NICS of another country (a device bound through a forward signature) only forgets the
+    /// devices it bound: the account belongs to the NICS of its own country.
+    /// </summary>
     public void DeleteAccount(Call c)
     {
         var a = User(c);
+        if (a.Country != c.Country)
+        {
+            foreach (var key in _devices.Where(p => p.Value.Account == a && p.Key.StartsWith(c.Country + "|")).Select(p => p.Key).ToList())
+                _devices.Remove(key);
+            return;
+        }
+
         _accounts.Remove(a);
         foreach (var key in _devices.Where(p => p.Value.Account == a).Select(p => p.Key).ToList())
             _devices.Remove(key);
