@@ -572,9 +572,19 @@ namespace Beldevia.Mercury.Wallet
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         private static void PlanTask(Func<Task> action)
         {
-            // This is fire-and-forget. Exceptions not caught inside action are lost with the pool
-            // work item, so planned tasks handle their own errors.
-            ThreadPool.QueueUserWorkItem(async o => await action());
+            // This is fire-and-forget. Exceptions not caught inside action are only logged, since
+            // one escaping the pool work item would end the app.
+            ThreadPool.QueueUserWorkItem(async o =>
+            {
+                try
+                {
+                    await action();
+                }
+                catch (Exception ex)
+                {
+                    App.Instance.SaveException(ex);
+                }
+            });
         }
 
         public void Closing()

@@ -283,6 +283,22 @@ namespace Beldevia.Mercury.Tests.Wallet
         }
 
         [Fact]
+        public async Task Refresh_queue_keeps_a_carnet_the_server_refuses_and_the_app_goes_on()
+        {
+            await _f.FreshCarnet();
+            await OtherPhone("DeleteCarnet", new {carnetId = Carnet});
+            App.BackgroundApp.ProcessNotification(NotificationData.Parse(new Dictionary<string, string> {["CarnetId"] = "1001", ["Type"] = "1"}));
+            var refreshes = WalletFixture.NicsLines().Count(l => l.Contains("/Refresh ->"));
+
+            await _f.Login("login");
+            await WalletFixture.Until(() => WalletFixture.NicsLines().Count(l => l.Contains("/Refresh ->")) > refreshes);
+
+            Assert.Equal(new[] {Carnet}, Read("CarnetToUpdate.json").Values<long>());
+            Assert.NotNull(await _f.CallJson("Version"));
+            App.RefreshCarnetsManager.Remove(Carnet);
+        }
+
+        [Fact]
         public async Task GetFile_downloads_the_attachment_once_then_reads_it_from_the_device()
         {
             await _f.FreshCarnet();
