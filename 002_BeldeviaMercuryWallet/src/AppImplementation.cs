@@ -302,17 +302,7 @@ namespace Beldevia.Mercury.Wallet
         /// </summary>
         public void Call(int id, string method, string data)
         {
-            ThreadPool.QueueUserWorkItem(async o =>
-            {
-                try
-                {
-                    await DoCall(id, method, data);
-                }
-                catch (Exception ex)
-                {
-                    SaveException(ex);
-                }
-            });
+            PlanTask(() => DoCall(id, method, data));
         }
 
         private async Task DoCall(int id, string method, string data)
