@@ -10,15 +10,20 @@
 //   pick <path>              the file the next file pick returns ("pick" alone: cancelled)
 //   link <url>               the page navigates to url (the WebView client decides)
 //   wait <seconds>           that much time passes (e.g. "wait 30" brings the push-token post)
-// Standard output gets every script the app sends to the page; notes of the host go to standard error.
+// Standard output gets every script the app sends to the page, as soon as it is sent; before the next
+// line the host waits until each page call so far has had its reply (at most 30 s; an id left without
+// one is noted), and at the end of input likewise before it exits. Notes of the host go to standard error.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Android.App;
 using Android.Content;
@@ -34,8 +39,12 @@ namespace Android.Host
 {
     public static class Program
     {
+        /// <summary>The ids of the page calls whose reply has not been printed yet.</summary>
+        private static readonly ConcurrentDictionary<int, bool> Pending = new();
+
         public static int Main(string[] args)
         {
+            Console.SetOut(new ReplyWatcher(Console.Out));
             Looper.PrepareMainLooper();
             var looper = Looper.MainLooper;
             var activity = new MainActivity
@@ -59,10 +68,31 @@ namespace Android.Host
 
             var sharedObject = webView.JavascriptInterfaces["sharedObject"];
             var nextId = 1;
-            Pump(looper);
-            string line;
-            while ((line = Console.ReadLine()) != null)
+            var lines = new BlockingCollection<string>();
+            new Thread(() =>
             {
+                string read;
+                while ((read = Console.ReadLine()) != null)
+                {
+                    lines.Add(read);
+                }
+
+                lines.CompleteAdding();
+            }) { IsBackground = true }.Start();
+            Pump(looper);
+            while (true)
+            {
+                string line;
+                while (!lines.TryTake(out line, 10) && !lines.IsCompleted)
+                {
+                    looper.AdvanceBy(0);
+                }
+
+                if (line == null)
+                {
+                    break;
+                }
+
                 var parts = line.Trim().Split(' ', 2);
                 var word = parts[0];
                 var rest = parts.Length > 1 ? parts[1].Trim() : null;
@@ -104,6 +134,7 @@ namespace Android.Host
                         CallPage(sharedObject, "CanGoBack", rest);
                         break;
                     default:
+                        Pending[nextId] = true;
                         CallPage(sharedObject, "Call", nextId++, word, rest);
                         break;
                 }
@@ -116,6 +147,7 @@ namespace Android.Host
                 }
             }
 
+            Pump(looper);
             return 0;
         }
 
@@ -148,14 +180,15 @@ namespace Android.Host
         }
 
         /// <summary>
-        /// Runs the UI thread until the app is idle: nothing on the main looper and no pool thread busy
-        /// for 300 ms (at most 30 s), so the replies of a call are printed before the next line is read.
+        /// Runs the UI thread until the app is idle: every page call answered, nothing on the main looper
+        /// and no pool thread busy for 300 ms (at most 30 s), so the replies of a call are printed before
+        /// the next line is handled.
         /// </summary>
         private static void Pump(Looper looper)
         {
             var quiet = Stopwatch.StartNew();
             var total = Stopwatch.StartNew();
-            while (quiet.ElapsedMilliseconds < 300 && total.ElapsedMilliseconds < 30000)
+            while ((quiet.ElapsedMilliseconds < 300 || !Pending.IsEmpty) && total.ElapsedMilliseconds < 30000)
             {
                 ThreadPool.GetAvailableThreads(out var available, out _);
                 ThreadPool.GetMaxThreads(out var max, out _);
@@ -165,6 +198,34 @@ namespace Android.Host
                 }
 
                 Thread.Sleep(10);
+            }
+
+            foreach (var id in Pending.Keys.OrderBy(id => id))
+            {
+                Console.Error.WriteLine($"# the page call {id} got no reply");
+                Pending.TryRemove(id, out _);
+            }
+        }
+
+        /// <summary>Standard output that strikes a page call off <see cref="Pending"/> once its reply is printed.</summary>
+        private sealed class ReplyWatcher : TextWriter
+        {
+            private readonly TextWriter _out;
+
+            public ReplyWatcher(TextWriter @out) => _out = @out;
+
+            public override Encoding Encoding => _out.Encoding;
+
+            public override void Write(char value) => _out.Write(value);
+
+            public override void WriteLine(string value)
+            {
+                _out.WriteLine(value);
+                var reply = Regex.Match(value ?? "", @"MivitroApp\.nativeReply\((\d+),");
+                if (reply.Success)
+                {
+                    Pending.TryRemove(int.Parse(reply.Groups[1].Value), out _);
+                }
             }
         }
 
