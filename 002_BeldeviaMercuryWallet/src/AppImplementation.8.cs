@@ -309,7 +309,15 @@ namespace Beldevia.Mercury.Wallet
                 var carnets = await _nicsProxyClient.GetSmartphoneUserCarnets(CountryId, Device);
                 foreach (var carnet in carnets.Where(c => CarnetList(c.CarnetId) == null))
                 {
-                    var result = await _nicsProxyClient.Refresh(carnet.Country, DeviceForCountry(carnet.Country, false), carnet.CarnetId);
+                    var device = DeviceForCountry(carnet.Country, false);
+                    if (device == null)
+                    {
+                        var forwardSignature = await _nicsProxyClient.AskOtherCountry(CountryId, Device, carnet.Country);
+                        device = DeviceForCountry(carnet.Country, true);
+                        await _nicsProxyClient.FromOtherCountry(carnet.Country, device, forwardSignature);
+                    }
+
+                    var result = await _nicsProxyClient.Refresh(carnet.Country, device, carnet.CarnetId);
                     await SaveOrUpdate(null, result, TravelCountries());
                 }
 

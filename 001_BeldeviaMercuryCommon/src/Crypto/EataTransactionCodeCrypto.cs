@@ -368,7 +368,7 @@ namespace Beldevia.Mercury.Common.Crypto
 
         private static RSA LoadRsa(X509Certificate2 certificate)
         {
-            var result = (RSACryptoServiceProvider)certificate.PublicKey.Key;
+            var result = certificate.GetRSAPublicKey();
             return result;
         }
 

@@ -93,7 +93,7 @@ namespace Beldevia.Mercury.Common.Validators
                 values = Parse(articles, max);
                 return true;
             }
-            catch (FormatException)
+            catch (Exception e) when (e is FormatException or OverflowException)
             {
                 values = null;
                 return false;

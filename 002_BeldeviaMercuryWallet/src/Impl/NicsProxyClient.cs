@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Beldevia.Mercury.Wallet.Impl
@@ -23,12 +24,14 @@ namespace Beldevia.Mercury.Wallet.Impl
 
         private readonly IUrlManager _urlManager;
         private readonly IWsClient _wsClient;
+        /// <summary>The country of the call in this flow; it becomes the last one when its NICS answers.</summary>
+        private readonly AsyncLocal<string> _callCountryId = new AsyncLocal<string>();
         private string _lastCountryId;
 
         public NicsProxyClient(IUrlManager urlManager)
         {
             _urlManager = urlManager;
-            _wsClient = new WsClient();
+            _wsClient = new WsClient(() => _lastCountryId = _callCountryId.Value);
         }
 
         private string Url(string countryId, string operation)
@@ -40,7 +43,7 @@ namespace Beldevia.Mercury.Wallet.Impl
 
             var nicsUrl = System.Environment.GetEnvironmentVariable(NicsUrlVariable);
             var baseUrl = string.IsNullOrEmpty(nicsUrl) ? _urlManager.NicsProxy(countryId) : $"{nicsUrl.TrimEnd('/')}/{countryId}";
-            _lastCountryId = countryId;
+            _callCountryId.Value = countryId;
             return $"{baseUrl}/{operation}";
         }
 
@@ -52,7 +55,7 @@ namespace Beldevia.Mercury.Wallet.Impl
 
         /// <summary>
         /// Not an INicsProxy operation. The call has no country, so the log goes to the NICS of the
-        /// country this client called last.
+        /// last country whose NICS answered.
         /// </summary>
         public Task LogJsExceptionAsync(string log, Device device)
             => _wsClient.Post(Url(_lastCountryId ?? throw new InvalidOperationException("No NICS called yet"), "LogJsException"), new { device, log });

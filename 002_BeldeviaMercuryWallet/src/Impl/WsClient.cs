@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -18,6 +19,10 @@ namespace Beldevia.Mercury.Wallet.Impl
     internal class WsClient : IWsClient
     {
         private static readonly HttpClient _httpClient = new HttpClient();
+        private readonly Action _answered;
+
+        /// <param name="answered">Called after each request that the server answered with success.</param>
+        public WsClient(Action answered = null) => _answered = answered;
 
         public async Task<T> Get<T>(string url, object data)
         {
@@ -63,7 +68,7 @@ namespace Beldevia.Mercury.Wallet.Impl
         private static T Read<T>(string body)
             => string.IsNullOrWhiteSpace(body) ? default : JsonConvert.DeserializeObject<T>(body);
 
-        private static async Task<string> Send(HttpRequestMessage request)
+        private async Task<string> Send(HttpRequestMessage request)
         {
             using var response = await _httpClient.SendAsync(request);
             var body = await response.Content.ReadAsStringAsync();
@@ -78,6 +83,7 @@ namespace Beldevia.Mercury.Wallet.Impl
                 response.EnsureSuccessStatusCode();
             }
 
+            _answered?.Invoke();
             return body;
         }
 

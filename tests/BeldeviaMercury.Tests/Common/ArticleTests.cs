@@ -57,6 +57,7 @@ namespace Beldevia.Mercury.Tests.Common
         [InlineData("a")]
         [InlineData("0-2")]
         [InlineData("2-4")] // 4 is above max 3
+        [InlineData("99999999999")] // beyond an int
         public void TryParse_RefusesMalformedLists(string list)
         {
             Assert.False(_parser.TryParse(list, out var values, 3));

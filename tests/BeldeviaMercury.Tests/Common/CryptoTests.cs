@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using Beldevia.Mercury.Common.Crypto;
 using Beldevia.Mercury.Common.Models;
@@ -154,15 +155,20 @@ namespace Beldevia.Mercury.Tests.Common
         }
 
         [Fact]
-        public void SessionKey_GivesTheMasterKeyBack()
+        public void PreDeclaration_SessionKeyIsForTheCustomsCertificateAndGivesTheDeclarationBack()
         {
+            using var rsa = RSA.Create(2048);
+            using var certificate = new CertificateRequest("CN=Customs", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1)
+                .CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddDays(1));
             var masterKey = _crypto.GenerateMasterKey();
 
-            _crypto.GenerateSessionKey(masterKey, out var sessionKey, out var derivedKey);
-            _crypto.DecryptSessionKey(sessionKey, derivedKey, out var recovered);
+            _crypto.EncryptPreDeclaration("Déclaration n°1", masterKey, certificate.RawData, out var sessionKeyEncrypted, out var derivedKey, out var encrypted);
 
+            var sessionKey = rsa.Decrypt(sessionKeyEncrypted, RSAEncryptionPadding.OaepSHA256);
             Assert.NotEqual(masterKey, sessionKey);
+            _crypto.DecryptPreDeclaration(encrypted, sessionKey, derivedKey, out var recovered, out var clear);
             Assert.Equal(masterKey, recovered);
+            Assert.Equal("Déclaration n°1", clear);
         }
 
         [Fact]

@@ -249,6 +249,7 @@ namespace Beldevia.Mercury.Tests.Wallet
         {
             await LogIn();
             var logs = new[] { "TypeError " + Guid.NewGuid(), "RangeError " + Guid.NewGuid() };
+            await Call("resetPasswordSendSms", new { Country = "CN", UserName = Alice }); // the last NICS called does not answer
             Assert.Null(await Call("saveExceptions", logs));
 
             string[] Printed() => WalletFixture.NicsLines().Where(l => logs.Any(l.EndsWith)).ToArray();
@@ -654,6 +655,31 @@ namespace Beldevia.Mercury.Tests.Wallet
             Assert.Equal("https://help.example.test/guide.pdf", (string)(await Call("HelpFiles")).Single()["DocumentUrl"]);
             Assert.Equal("https://help.example.test/ata", (string)(await Call("HelpLinks")).Single()["Url"]);
             Assert.Equal("https://help.example.test/travel.mp4", (string)(await Call("HelpVideos")).Single()["VideoUrl"]);
+        }
+
+        [Fact]
+        public async Task A_new_phone_gets_the_users_carnets_of_every_country_at_its_first_sync()
+        {
+            await _fixture.EmptyWallet();
+            App.DownloadVouchersManager.Add(new DownloadVoucherItem("CH", "CHV2001"));
+            App.Instance.AfterVoucherAdd();
+            await WalletFixture.Until(() => CarnetSteps.Drained("VoucherToDownload.json"));
+            Assert.True(Success(await _fixture.Download()));
+            var phone = Path.GetDirectoryName(DataFile("settings.json"));
+            Directory.Move(phone, phone + ".first");
+            try
+            {
+                var newPhone = await Restart.Start();
+                Assert.True(Success(await newPhone.Call("firstLogin", new { Country = "BE", UserName = Alice, Password = AlicePassword, PinCode = "1111" })));
+                await newPhone.Settled();
+                Assert.Equal(new[] { 1001L, 2001L }, CarnetSteps.Ids(await newPhone.Call("SynchronizeCarnets")));
+                Assert.True((bool)await newPhone.Call("LoadingDone"));
+            }
+            finally
+            {
+                Directory.Delete(phone, true);
+                Directory.Move(phone + ".first", phone);
+            }
         }
 
         // ---- account deletion
