@@ -103,8 +103,7 @@ namespace Beldevia.Mercury.Common.Validators
         /// <summary>
         /// Reverse of ToString. "1-3,5" gives {1,2,3,5}. Overlapping groups are merged by the set.
         /// Empty groups, reversed or equal range bounds such as "3-3", and values outside [Min,
-        /// max] throw FormatException. int.Parse may throw OverflowException, which TryParse does
-        /// not catch.
+        /// max] throw FormatException; a number beyond an int throws OverflowException.
         /// </summary>
         public IEnumerable<int> Parse(string articles, int max = Max)
         {
