@@ -59,6 +59,7 @@ namespace Beldevia.Mercury.Wallet
             _masterKey = null;
             _nicsProxyClient = _nanoDept.Resolve<NicsProxyClient>();
 
+            _initing = true;
             ThreadPool.QueueUserWorkItem(Init);
         }
 
@@ -205,6 +206,7 @@ namespace Beldevia.Mercury.Wallet
             // the next call retries.
             if (!_initing && _status == StatusLoading)
             {
+                _initing = true;
                 ThreadPool.QueueUserWorkItem(Init);
             }
 
@@ -639,8 +641,8 @@ namespace Beldevia.Mercury.Wallet
                     response.Success = true;
                     ContactStorage.Write(result.Contact);
                     int newStatus, newWantedStatus;
-                    // FirstLogin means the phone still needs an SMS check, so both the stored and
-                    // the current status are StatusValidatePhone. ValidSms stores StatusLogin for
+                    // NeedValidatePhone means the phone still needs an SMS check, so both the stored and
+                    // the current status are StatusValidatePhone. Ok stores StatusLogin for
                     // later starts but opens the wall now.
                     switch (result.Status)
                     {
