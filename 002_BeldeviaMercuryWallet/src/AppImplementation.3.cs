@@ -57,7 +57,7 @@ namespace Beldevia.Mercury.Wallet
                 return false;
             }
 
-            // A POD transaction needs only the code check above. It has no stored code or travel
+            // A Validation transaction needs only the code check above. It has no stored code or travel
             // to match, so it succeeds as soon as the validation codes agree.
             if (model.TransactionType == TransactionType.Validation)
             {
@@ -106,9 +106,9 @@ namespace Beldevia.Mercury.Wallet
                 return false;
             }
 
-            // Only DOIn and DOOut also compare definitive-importation goods. They then fall
+            // Only ReImport and ReExport also compare definitive-importation goods. They then fall
             // through to the shared success branch. Any other transaction type throws here, and so
-            // does POD if the earlier early return is removed.
+            // does Validation if the earlier early return is removed.
             switch (model.TransactionType)
             {
                 case TransactionType.ReImport:
@@ -358,7 +358,7 @@ namespace Beldevia.Mercury.Wallet
             HelpStorage.Read()?.HelpVideos ?? EmptyList.Create<WalletHelpVideo>();
 
         /// <summary>
-        /// Builds one editable pre-declaration for every code of the travel except POD. A saved
+        /// Builds one editable pre-declaration for every code of the travel except Validation. A saved
         /// pre-declaration with the same type and index fills in the edit; if there is none, the
         /// edit is marked IsNew and prefilled from the travel.
         /// </summary>
@@ -494,7 +494,7 @@ namespace Beldevia.Mercury.Wallet
         /// <summary>
         /// Requires the carnet file, the travel, and AllowTravelFullEdit. A new pre-declaration
         /// gets its id here, before it is sent. The server's result is merged into storage, and the
-        /// record is kept Pending locally. The file is written only after the server call succeeds.
+        /// record is kept Sent locally. The file is written only after the server call succeeds.
         /// </summary>
         public async Task<PreDeclarationResponse> UpdatePreDeclaration(WalletPreDeclarationEdit preDeclaration)
         {
@@ -554,7 +554,7 @@ namespace Beldevia.Mercury.Wallet
 
                 Map(result.PreDeclaration, preDeclarationStorage, offices);
 
-                // The status is forced back to Pending after mapping the server result.
+                // The status is forced back to Sent after mapping the server result.
                 preDeclarationStorage.Status = PreDeclarationStatus.Sent;
 
                 file.Write(storage);
@@ -568,7 +568,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 SaveException(e);
 
-                // Only an InvalidParameters fault whose errors name CustomsOfficeCode or
+                // Only a ValidationFailed fault whose errors name CustomsOfficeCode or
                 // RepresentativeCountryId becomes NoCodeRemaining. The set keeps that key from
                 // repeating. Every other fault and exception falls through to TravelSaveError.
                 if (e.Detail.Code == ErrorCode.ValidationFailed && e.Detail.ValidationErrors != null)

@@ -73,7 +73,7 @@ namespace Beldevia.Mercury.Wallet
             catch (FaultException<ServiceOperationFault> fex)
             {
                 SaveException(fex);
-                // Only a TravelInvalidOperation fault that carries validation errors gets the
+                // Only a TravelReadonly fault that carries validation errors gets the
                 // delete-specific message; every other fault falls through to the generic
                 // TravelSaveError below.
                 if (fex.Detail.Code == ErrorCode.TravelReadonly && fex.Detail.ValidationErrors != null)

@@ -70,7 +70,7 @@ namespace Beldevia.Mercury.Wallet
             catch (FaultException<Beldevia.Mercury.Common.Services.Errors.ServiceOperationFault> ex)
             {
                 SaveException(ex);
-                // Only TravelError becomes "TravelReadonly"; any other fault code falls through to
+                // Only TravelReadonly becomes "TravelReadonly"; any other fault code falls through to
                 // the generic "Error" response.
                 if (ex.Detail.Code == ErrorCode.TravelReadonly)
                 {

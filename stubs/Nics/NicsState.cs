@@ -72,7 +72,6 @@ public sealed class NicsState
     private readonly List<Voucher> _vouchers = new();
     private readonly List<(Account Account, string To)> _forwards = new();
     private readonly List<(string Token, string Code, Account Account)> _resets = new();
-    private readonly List<string> _jsLogs = new();
     private long _nextAttachmentId = 1;
 
     private readonly IPasswordValidator _passwords = new PasswordValidator();
@@ -432,7 +431,6 @@ public sealed class NicsState
     public void LogJsException(Call c, string log)
     {
         var d = DeviceOf(c);
-        _jsLogs.Add($"{c.Country} {d.DeviceId}: {log}");
         Console.WriteLine($"JS exception from device {d.DeviceId} ({c.Country}): {log}");
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for the national NICS back office that the wallet talks to: an ASP.NET Core minimal API on
 // loopback, one route per wallet operation of INicsProxy (/{country}/{Operation}), bodies in and out as
 // Newtonsoft JSON with default settings, faults as a ServiceOperationFault body with a non-success
-// status. State lives in memory, seeded from nics-data.json (or the file named by MERCURY_NICS_DATA).
+// status. State lives in memory, seeded from nics-data.json.
 // Start: dotnet run --project stubs/Nics -- --urls http://127.0.0.1:5080
 using System;
 using System.Collections.Generic;
@@ -22,7 +22,7 @@ var builder = WebApplication.CreateBuilder(args);
 builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
 var app = builder.Build();
 
-var dataFile = Environment.GetEnvironmentVariable("MERCURY_NICS_DATA") ?? Path.Combine(AppContext.BaseDirectory, "nics-data.json");
+var dataFile = Path.Combine(AppContext.BaseDirectory, "nics-data.json");
 var state = new NicsState(JsonConvert.DeserializeObject<NicsData>(System.IO.File.ReadAllText(dataFile)));
 var none = NicsState.Void;
 string S(Call c, string name) => c.Arg<string>(name);

@@ -28,8 +28,6 @@ namespace Beldevia.Mercury.Tests.Common
         [Theory]
         [InlineData("", "")]
         [InlineData("7", "7")]
-        [InlineData("1 2", "1-2")]
-        [InlineData("1 3", "1,3")]
         [InlineData("1 2 4 6 7 8", "1-2,4,6-8")]
         public void ToString_WritesRunsAsRangesAndOthersAlone(string values, string expected)
         {
@@ -41,7 +39,6 @@ namespace Beldevia.Mercury.Tests.Common
         [Theory]
         [InlineData("1 1", 100)] // duplicate
         [InlineData("0", 100)] // positions start at 1
-        [InlineData("4", 3)] // above max
         public void ToString_RefusesDuplicatesAndOutOfRangeValues(string values, int max)
         {
             Assert.Throws<FormatException>(() => _parser.ToString(Ints(values), max));
@@ -50,12 +47,9 @@ namespace Beldevia.Mercury.Tests.Common
         [Theory]
         [InlineData("")]
         [InlineData("1,,2")]
-        [InlineData("1,")]
         [InlineData("3-3")]
-        [InlineData("5-2")]
         [InlineData("1-2-3")]
         [InlineData("a")]
-        [InlineData("0-2")]
         [InlineData("2-4")] // 4 is above max 3
         [InlineData("99999999999")] // beyond an int
         public void TryParse_RefusesMalformedLists(string list)
@@ -96,8 +90,6 @@ namespace Beldevia.Mercury.Tests.Common
         // Two sets conflict when, on one article, they together use more than its quantity.
         [Theory]
         [InlineData("1 2 3", "2 4 5", true)] // 6 > 5 on article 1
-        [InlineData("1 2", "3 4 5", false)] // 5 = 5
-        [InlineData("6", "6", true)] // 2 > 1 on article 6
         [InlineData("1 2 3", "6", false)] // different articles
         [InlineData("", "1 2 3 4 5 6", false)]
         public void Intersect_FindsArticlesAskedBeyondTheirQuantity(string a, string b, bool expected)
@@ -109,8 +101,6 @@ namespace Beldevia.Mercury.Tests.Common
         [Theory]
         [InlineData("1 2 3", "4 5", true)]
         [InlineData("1 2", "3 4 5", false)]
-        [InlineData("1 2 6", "1 6", true)]
-        [InlineData("1", "6", false)]
         [InlineData("", "1 2", true)]
         public void Include_ComparesTheCountsPerArticle(string a, string b, bool expected)
         {

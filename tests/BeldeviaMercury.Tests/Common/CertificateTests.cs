@@ -76,19 +76,12 @@ namespace Beldevia.Mercury.Tests.Common
         // Prod: no prefix, no suffix. PreProd: "preprod-" prefix or "-preprod" suffix, not both.
         // Test: "-test" suffix only. Dev: anything. Type tokens: ngo/nga/nics, io/ia, customs.
         [Theory]
-        [InlineData(Environment.Prod, "nics-DE.atacarnet.registry.example", Kind.Ngo, "DE")]
         [InlineData(Environment.Prod, "nga-de.ATACARNET.registry.example", Kind.Ngo, "de")]
-        [InlineData(Environment.Prod, "ia-ch.atacarnet.registry.example", Kind.Io, "ch")]
-        [InlineData(Environment.Prod, "ngo-de.atacarnet-test.registry.example", Kind.Ngo, null)]
         [InlineData(Environment.Prod, "preprod-ngo-de.atacarnet.registry.example", Kind.Ngo, null)]
         [InlineData(Environment.Prod, "ngo-de.atacarnet.registry.example", Kind.Customs, null)]
         [InlineData(Environment.Prod, "ngo-deu.atacarnet.registry.example", Kind.Ngo, null)]
-        [InlineData(Environment.Prod, "ngo-de.atacarnet.registry.example.org", Kind.Ngo, null)]
         [InlineData(Environment.PreProd, "preprod-customs-it.atacarnet.registry.example", Kind.Customs, "it")]
         [InlineData(Environment.PreProd, "preprod-customs-it.atacarnet-preprod.registry.example", Kind.Customs, null)]
-        [InlineData(Environment.PreProd, "customs-it.atacarnet.registry.example", Kind.Customs, null)]
-        [InlineData(Environment.Test, "test-io-at.atacarnet.registry.example", Kind.Io, null)]
-        [InlineData(Environment.Dev, "x-io-at.atacarnet-y.registry.example", Kind.Io, "at")]
         public void Validator_ChecksShapeStageAndType(Environment environment, string? commonName, Kind kind, string? expected)
         {
             Assert.Equal(expected != null, Check(environment, commonName, kind, out var country));

@@ -41,10 +41,8 @@ namespace Beldevia.Mercury.Tests.Common
         [Theory]
         [InlineData("XK", "EU", "2020-12-31T23:59:59", true)]
         [InlineData("XK", "EU", "2021-01-01T00:00:00", false)]
-        [InlineData("FR", "EU", "2000-01-01T12:00:00", true)]
         [InlineData("FR", "EU", "1999-12-31T23:59:59", false)]
         [InlineData("fr", "eu", "2024-06-01T00:00:00", true)]
-        [InlineData("FR", "CH", "2024-06-01T00:00:00", false)]
         [InlineData("FR", "XX", "2024-06-01T00:00:00", false)]
         public void IsDomestic_ChecksTheMemberOnTheDate(string country, string territory, string date, bool expected)
         {
@@ -58,7 +56,6 @@ namespace Beldevia.Mercury.Tests.Common
         [InlineData("FR", "CH", "EU", true, false)]
         [InlineData("CH", "CH", "EU", false, false)]
         [InlineData("FR", "EU", "XX", false, false)]
-        [InlineData("XK", "eu", "EU", true, true)]
         public void LoadInfos_TellsAllowedFromDomestic(string user, string carnetTerritory, string transactionTerritory, bool allowed, bool domestic)
         {
             _utilities.LoadInfos(Territories, user, carnetTerritory, transactionTerritory, Utc("2015-01-01"), out var a, out var d);

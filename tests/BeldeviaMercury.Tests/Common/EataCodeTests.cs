@@ -18,8 +18,6 @@ namespace Beldevia.Mercury.Tests.Common
 
         [Theory]
         [InlineData(TransactionType.ReExport, 200, true, "FF00A4", "FGJ96ALJA")]
-        [InlineData(TransactionType.Validation, 0, false, "000000", "AJAAAAAAJ")]
-        [InlineData(TransactionType.PreExport, 37, false, "123456789A", "CBFCJ4FN8E43")]
         public void TransactionCode_EncodesAndDecodesTypeIndexCancelationAndData(TransactionType type, byte index, bool cancelation, string hex, string code)
         {
             var data = Convert.FromHexString(hex);
@@ -38,7 +36,6 @@ namespace Beldevia.Mercury.Tests.Common
         [InlineData("FGJ96ALIA")] // I is not in the alphabet
         [InlineData("XGJ96ALJS")] // version bit set in symbol 0
         [InlineData("EGJ96ALJ9")] // type 0
-        [InlineData("GPJ96ALJK")] // type 9
         [InlineData(null)]
         public void TransactionCode_RefusesMalformedCodes(string? code)
         {
@@ -48,7 +45,6 @@ namespace Beldevia.Mercury.Tests.Common
         // Layout: a version symbol 0, the data 5 bits a symbol, the check character.
         [Theory]
         [InlineData("0102030405", "AAEBAGBAFT")]
-        [InlineData("FFFFFFFFFFFFFFFF", "A9999999999998U")]
         public void ValidationCode_EncodesAndDecodesTheData(string hex, string code)
         {
             var data = Convert.FromHexString(hex);

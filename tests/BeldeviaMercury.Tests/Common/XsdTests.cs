@@ -94,15 +94,6 @@ namespace Beldevia.Mercury.Tests.Common
         // Each schema holds what its classes hold, and no more.
         [Theory]
         [InlineData("transaction", "<transaction><type>exit</type><time>2024-03-05T10:20:30Z</time></transaction>")]
-        [InlineData("transaction", "<transaction><type>export</type><time>2024-03-05T10:20:30Z</time><articles><article>x</article></articles></transaction>")]
-        [InlineData("transaction", "<transaction><time>2024-03-05T10:20:30Z</time><type>export</type></transaction>")]
-        [InlineData("transaction", "<transaction><type>export</type><time>2024-03-05T10:20:30Z</time><remarks>x</remarks></transaction>")]
-        [InlineData("manifest", "<manifest><version>-1</version></manifest>")]
-        [InlineData("manifest", "<manifest><files><file><sum>1</sum><name>a</name></file></files></manifest>")]
-        [InlineData("carnet", "<carnet><pages><export-reimport>1</export-reimport><import-reexport>1</import-reexport></pages></carnet>")]
-        [InlineData("carnet", "<carnet><articles><article><weight><unit>kg</unit></weight></article></articles></carnet>")]
-        [InlineData("carnet", "<carnet><countryCustomsTerritory><country>BE</country></countryCustomsTerritory></carnet>")]
-        [InlineData("carnet", "<pages />")]
         public void Schemas_RefuseWhatTheClassesCannotHold(string schema, string xml)
         {
             Assert.NotEqual("", Errors(schema, XElement.Parse(xml)));

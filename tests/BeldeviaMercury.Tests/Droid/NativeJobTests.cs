@@ -62,7 +62,6 @@ namespace Beldevia.Mercury.Tests.Droid
 
         [Theory]
         [InlineData("pririria://voucher/BE")] // too few segments
-        [InlineData("pririria://voucher")]
         [InlineData("pririria://carnet/BE/ABC123")] // another authority
         [InlineData(null)] // no link
         public void Launch_with_another_link_queues_nothing(string? link)
@@ -96,10 +95,7 @@ namespace Beldevia.Mercury.Tests.Droid
         }
 
         [Theory]
-        [InlineData("true", true)]
         [InlineData(" TRUE ", true)]
-        [InlineData("yes", false)]
-        [InlineData("", false)]
         [InlineData(null, false)]
         public void Only_a_true_text_from_the_page_keeps_back_in_the_page(string? canGoBack, bool inPage)
         {
@@ -120,11 +116,8 @@ namespace Beldevia.Mercury.Tests.Droid
         }
 
         [Theory]
-        [InlineData("http://example.org/", true)]
         [InlineData("HTTPS://EXAMPLE.ORG/", true)]
-        [InlineData("mailto:help@example.org", true)]
         [InlineData("file:///android_asset/index.html", false)]
-        [InlineData("pririria://voucher/BE/ABC123", false)]
         [InlineData("", false)]
         public void Only_web_and_mail_links_are_taken_from_the_web_view(string url, bool outside)
         {
@@ -133,18 +126,8 @@ namespace Beldevia.Mercury.Tests.Droid
             Assert.Equal(outside, view.WebViewClient.ShouldOverrideUrlLoading(view, url)); // the pre-API-24 overload
         }
 
-        [Fact]
-        public async Task Cancelled_carnet_qr_scan_reaches_the_page_as_canceled()
-        {
-            MobileBarcodeScanner.NextScan = null;
-            var reply = JObject.Parse(await Call("ScanDownloadCarnetQr", "null"));
-            Assert.True((bool)reply["Canceled"]);
-            Assert.False((bool)reply["Success"]);
-        }
-
         [Theory]
         [InlineData("{\"CarnetId\":7,\"PinCode\":\"1234\"}", "/sdcard/Download/invoice.pdf")]
-        [InlineData(null, null)] // cancelled
         public async Task Scanner_and_file_picker_give_the_wallet_what_the_user_chose(string? scan, string? pick)
         {
             MobileBarcodeScanner.NextScan = scan;

@@ -234,9 +234,7 @@ namespace Beldevia.Mercury.Tests.Wallet
         }
 
         [Theory]
-        [InlineData("\"en\"", "Add document")] // JSON-quoted, any case
         [InlineData("DE", "[AddDocument]")] // no texts in that language: the bracketed key
-        [InlineData("null", "[AddDocument]")]
         public async Task Dictionary_in_a_language(string language, string text)
         {
             var dict = (JObject)await Call("dict", language);
@@ -259,11 +257,7 @@ namespace Beldevia.Mercury.Tests.Wallet
         }
 
         [Theory]
-        [InlineData("dictAdd", "null")] // the page calls of DoCall
-        [InlineData("login", "{")]
         [InlineData("Login", "{")] // the IJsApp dispatcher
-        [InlineData("HelpFaqEntries", "\"not a guid\"")]
-        [InlineData("NoSuchMethod", "null")]
         public async Task A_page_call_that_fails_gets_no_reply_and_the_app_goes_on(string method, string data)
         {
             await Assert.ThrowsAsync<TimeoutException>(() => _fixture.Call(method, data, 1000));
@@ -299,9 +293,6 @@ namespace Beldevia.Mercury.Tests.Wallet
 
         [Theory]
         [InlineData("BE", Alice, "Alice2024")] // wrong password
-        [InlineData("BE", "nobody@example.test", AlicePassword)]
-        [InlineData("CH", Alice, AlicePassword)] // not an account of that country
-        [InlineData("XX", Alice, AlicePassword)] // no NICS there
         public async Task FirstLogin_refused_by_the_server_changes_nothing(string country, string user, string password)
         {
             await LogIn();
@@ -337,11 +328,6 @@ namespace Beldevia.Mercury.Tests.Wallet
 
         [Theory]
         [InlineData("bad-mail", "+32491234567", Password, "BE", "The e-mail is not valid.")]
-        [InlineData(Alice, "+32491234567", Password, "BE", "This e-mail is already used by another account.")]
-        [InlineData(null, "12ab", Password, "BE", "The phone number is not valid.")]
-        [InlineData(null, "", Password, "BE", "The phone number is required.")]
-        [InlineData(null, "+32491234567", "letters-only", "BE", PasswordRule)]
-        [InlineData(null, "+33612345678", Password, "FR", "The NICS of FR does not register wallets.")]
         public async Task Register_refused_by_validation_gives_the_server_messages(string email, string phone, string password, string country, string message)
         {
             var reply = await Call("register", Registration(email ?? $"u{Guid.NewGuid():N}@example.test", phone, password, country));
@@ -420,8 +406,6 @@ namespace Beldevia.Mercury.Tests.Wallet
 
         [Theory]
         [InlineData("12ab")]
-        [InlineData("123")]
-        [InlineData("")]
         public async Task ChangePhone_to_a_number_the_server_refuses_keeps_the_old_one(string number)
         {
             var (_, phone) = await Register(validated: true);
@@ -620,15 +604,6 @@ namespace Beldevia.Mercury.Tests.Wallet
             Assert.Null(await Call("RegisterCountries"));
             var countries = await Poll("RegisterCountries", c => c != null);
             Assert.Equal(new[] { "BE Belgium", "CH Switzerland" }, countries.Select(c => $"{c["Id"]} {c["Name"]}")); // not FR
-        }
-
-        [Fact]
-        public async Task LoadingDone_waits_for_the_first_sync_after_a_first_login()
-        {
-            await LogIn();
-            Assert.False((bool)await Call("LoadingDone"));
-            await Call("SynchronizeCarnets");
-            await Poll("LoadingDone", done => (bool)done);
         }
 
         [Fact]

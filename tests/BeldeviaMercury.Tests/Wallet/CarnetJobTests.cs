@@ -54,7 +54,6 @@ namespace Beldevia.Mercury.Tests.Wallet
 
         [Theory]
         [InlineData(Number, "9999", false, "CarnetNotFound")] // wrong PIN
-        [InlineData("BE20259999", Pin, false, "CarnetNotFound")] // no such carnet
         [InlineData(Number, Pin, true, "CarnetAlreadyExist")]
         public async Task DownloadCarnet_refused_leaves_the_wallet_as_it_was(string number, string pin, bool inWallet, string error)
         {

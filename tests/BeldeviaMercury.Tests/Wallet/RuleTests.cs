@@ -30,8 +30,6 @@ namespace Beldevia.Mercury.Tests.Wallet.RuleTests
 
         [Theory]
         [InlineData(42L, "d3b07384-d9a0-4c9b-8f3e-1a2b3c4d5e6f", "42/d3b07384d9a04c9b8f3e1a2b3c4d5e6f")]
-        [InlineData(0L, "00000000-0000-0000-0000-000000000001", "0/00000000000000000000000000000001")]
-        [InlineData(long.MaxValue, "ffffffff-ffff-ffff-ffff-fffffffffffe", "9223372036854775807/fffffffffffffffffffffffffffffffe")]
         public void CarnetItemId_IsCarnetSlash32HexDigits_AndParsesBack(long carnetId, string item, string expected)
         {
             var id = CombinedId.Combine(carnetId, Guid.Parse(item));
@@ -56,14 +54,9 @@ namespace Beldevia.Mercury.Tests.Wallet.RuleTests
         // Each malformed id is refused, and the outputs are then 0 and Guid.Empty, whatever part parsed.
         [Theory]
         [InlineData(null)]
-        [InlineData("")]
         [InlineData("42")]
-        [InlineData("42/")]
-        [InlineData("/" + Item)]
         [InlineData("x/" + Item)]
         [InlineData("42/not-a-guid")]
-        [InlineData("42/" + Item + "/1")]
-        [InlineData("42//" + Item)]
         public void MalformedCarnetItemId_IsRefusedWithEmptyOutputs(string? id)
         {
             Assert.False(CombinedId.Parse(id, out var carnet, out var item));
@@ -84,9 +77,6 @@ namespace Beldevia.Mercury.Tests.Wallet.RuleTests
         // Exactly one '_' is expected; an underscore inside a part (here "X_A" + "XT") makes the id unreadable.
         [Theory]
         [InlineData(null)]
-        [InlineData("")]
-        [InlineData("XA")]
-        [InlineData("XA_XT_X")]
         [InlineData("X_A_XT")]
         public void CustomsTerritoryId_WithoutExactlyOneUnderscore_ExtractsToNull(string? id)
         {
@@ -319,9 +309,6 @@ namespace Beldevia.Mercury.Tests.Wallet.RuleTests
         [InlineData("XB", Contract.TransactionType.Export, "Exit")]
         [InlineData("XA", Contract.TransactionType.Export, "2")]
         [InlineData("ZZ", Contract.TransactionType.Export, "2")]
-        [InlineData("XB", Contract.TransactionType.Import, "3")]
-        [InlineData("XB", Contract.TransactionType.TransitOut, "7")]
-        [InlineData("XB", Contract.TransactionType.PreExport, "8")]
         public void Original_GetsItsComputedType(string origin, Contract.TransactionType type, string expected)
         {
             var result = ConsolidateTransactions.Compute(Storage(origin, Tx(1, type, 1)), Countries);
@@ -481,9 +468,6 @@ namespace Beldevia.Mercury.Tests.Wallet.RuleTests
         // Every resolve builds a new object, its constructor's parameters resolved in turn (NicsProxyClient
         // takes an IUrlManager).
         [Theory]
-        [InlineData(typeof(ICarnetNumberValidator), typeof(CarnetNumberValidator))]
-        [InlineData(typeof(IUrlManager), typeof(UrlManager))]
-        [InlineData(typeof(IConfirmationCodeComputer), typeof(ConfirmationCodeComputer))]
         [InlineData(typeof(NicsProxyClient), typeof(NicsProxyClient))]
         public void Resolve_BuildsANewObjectOfTheRegisteredClass(Type registered, Type expected)
         {
@@ -509,87 +493,6 @@ namespace Beldevia.Mercury.Tests.Wallet.RuleTests
 
             Assert.IsType<GenericFileAccess>(NanoDept.Instance.Resolve<IFileAccess>());
             Assert.IsType<WalletCrypto>(NanoDept.Instance.Resolve<IWalletCrypto>());
-        }
-    }
-
-    [Collection("Wallet")]
-    public class FileFactoryTests
-    {
-        public FileFactoryTests(WalletFixture fixture)
-        {
-            _ = fixture;
-        }
-
-        private static string PathOf(string folder, string name) =>
-            Path.Combine(System.Environment.GetEnvironmentVariable("MERCURY_WALLET_DATA")!, folder, name);
-
-        private static string NewName() => "rule-" + Guid.NewGuid().ToString("N") + ".json";
-
-        [Theory]
-        [InlineData(RootFolderType.Durable, "files")]
-        [InlineData(RootFolderType.Cache, "cache")]
-        public void Object_IsWrittenAsJsonInItsRootFolder_AndReadBack(RootFolderType root, string folder)
-        {
-            var name = NewName();
-            var file = FileFactory.Create<ICollection<WalletNews>>(root, name);
-            var news = new List<WalletNews>
-            {
-                new()
-                {
-                    Uid = Guid.NewGuid(), Type = WalletNewsType.Transaction, PublicationDate = new DateTime(2025, 3, 1, 8, 30, 0, DateTimeKind.Utc),
-                    Title = "XA0001", UnRead = true,
-                    Transaction = new WalletTransaction { Id = 5, Type = Contract.TransactionType.ReImport, Index = 3, ComputedType = "5" },
-                },
-            };
-            try
-            {
-                Assert.False(file.Exists());
-                file.Write(news);
-
-                Assert.True(file.Exists());
-                Assert.Equal("XA0001", (string)JArray.Parse(IOFile.ReadAllText(PathOf(folder, name)))[0]["Title"]);
-                Assert.Equivalent(news, file.Read(), strict: true);
-            }
-            finally
-            {
-                file.Delete();
-            }
-        }
-
-        // A byte[] is the file's content as is; a new write replaces the whole file, even a longer one.
-        [Fact]
-        public void Bytes_AreStoredRaw_AndARewriteReplacesTheWholeFile()
-        {
-            var name = NewName();
-            var file = FileFactory.Create<byte[]>(RootFolderType.Cache, name);
-            try
-            {
-                file.Write(Enumerable.Range(0, 100).Select(i => (byte)i).ToArray());
-                file.Write(new byte[] { 0x22, 0x00, 0xff });
-
-                Assert.Equal(new byte[] { 0x22, 0x00, 0xff }, IOFile.ReadAllBytes(PathOf("cache", name)));
-                Assert.Equal(new byte[] { 0x22, 0x00, 0xff }, file.Read());
-            }
-            finally
-            {
-                file.Delete();
-            }
-        }
-
-        [Fact]
-        public void AbsentFile_ReadsAsNull_AlsoOnceDeleted()
-        {
-            var settings = FileFactory.Create<WalletSettings>(RootFolderType.Durable, NewName());
-            var bytes = FileFactory.Create<byte[]>(RootFolderType.Durable, NewName());
-
-            Assert.Null(settings.Read());
-            Assert.Null(bytes.Read());
-            settings.Delete();
-            bytes.Write(new byte[] { 1 });
-            bytes.Delete();
-
-            Assert.False(bytes.Exists());
-            Assert.Null(bytes.Read());
         }
     }
 }

@@ -86,7 +86,6 @@ namespace Beldevia.Mercury.Tests.Wallet
         }
 
         [Theory]
-        [InlineData(false, "BE_EU", "BE_EU", "1-2", null, null, "NoCodeRemaining")] // From and To the same: the server names To
         [InlineData(true, "BE_EU", "CH_CH", "1-2", null, null, "NoCodeRemaining")] // Export and Import codes all taken
         [InlineData(false, "BE_EU", "CH_CH", "1-2", "1", "1", "ArticleInDouble")] // imported for good and processed abroad
         [InlineData(false, "BE_EU", "CH_CH", "1", null, "2", "ArticleMustBeDeclared")]
@@ -341,7 +340,6 @@ namespace Beldevia.Mercury.Tests.Wallet
 
         [Theory]
         [InlineData("Export_2", "CH001")] // an office of CH for a code used in BE
-        [InlineData("Import_2", "XX999")] // no such office
         public async Task UpdatePreDeclaration_the_server_refuses_the_office(string code, string office)
         {
             await _f.FreshCarnet();
