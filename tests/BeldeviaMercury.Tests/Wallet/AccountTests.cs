@@ -636,9 +636,7 @@ namespace Beldevia.Mercury.Tests.Wallet
         public async Task A_new_phone_gets_the_users_carnets_of_every_country_at_its_first_sync()
         {
             await _fixture.EmptyWallet();
-            App.DownloadVouchersManager.Add(new DownloadVoucherItem("CH", "CHV2001"));
-            App.Instance.AfterVoucherAdd();
-            await WalletFixture.Until(() => CarnetSteps.Drained("VoucherToDownload.json"));
+            await CarnetSteps.DrainVouchers(("CH", "CHV2001"));
             Assert.True(Success(await _fixture.Download()));
             var phone = Path.GetDirectoryName(DataFile("settings.json"));
             Directory.Move(phone, phone + ".first");

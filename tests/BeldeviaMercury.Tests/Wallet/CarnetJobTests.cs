@@ -22,17 +22,6 @@ namespace Beldevia.Mercury.Tests.Wallet
 
         public CarnetJobTests(WalletFixture fixture) => _f = fixture;
 
-        private async Task DrainVouchers(params (string Country, string Id)[] vouchers)
-        {
-            foreach (var (country, id) in vouchers)
-            {
-                App.DownloadVouchersManager.Add(new DownloadVoucherItem(country, id));
-            }
-
-            App.Instance.AfterVoucherAdd();
-            await WalletFixture.Until(() => Drained("VoucherToDownload.json"));
-        }
-
         [Fact]
         public async Task DownloadCarnet_by_number_and_pin_stores_it_with_its_codes_and_travels()
         {

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using Beldevia.Mercury.Wallet;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -45,6 +46,18 @@ namespace Beldevia.Mercury.Tests.Wallet
         public static long[] Ids(JToken list) => list?.Select(c => (long)c["Id"]).OrderBy(i => i).ToArray() ?? Array.Empty<long>();
 
         public static bool Drained(string queue) => !(Read(queue)?.Any() ?? false);
+
+        /// <summary>Queues the voucher links and waits until the wallet has worked the queue.</summary>
+        public static async Task DrainVouchers(params (string Country, string Id)[] vouchers)
+        {
+            foreach (var (country, id) in vouchers)
+            {
+                App.DownloadVouchersManager.Add(new DownloadVoucherItem(country, id));
+            }
+
+            App.Instance.AfterVoucherAdd();
+            await WalletFixture.Until(() => Drained("VoucherToDownload.json"));
+        }
 
         /// <summary>A string argument as the page sends it: JSON-encoded, quotes included.</summary>
         public static string Json(object value) => JsonConvert.SerializeObject(value);
