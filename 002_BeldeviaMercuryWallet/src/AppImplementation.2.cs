@@ -246,7 +246,7 @@ namespace Beldevia.Mercury.Wallet
                              To = CombinedId.Extract(st.ToId),
                              IntendedUsedAt = st.IntendedUsedAt,
                              MeanOfTransport = st.MeanOfTransport.ToDataContract(),
-                             Transits = st.Transits.Select(Map).ToArray(),
+                             Transits = st.Transits?.Select(Map).ToArray(),
                              DeclaredGoods = st.DeclaredGoods,
                              DefinitiveImportationGoods = st.DefinitiveImportationGoods,
                              UndergoneProcesAbroadGoods = st.UndergoneProcesAbroadGoods,

@@ -69,6 +69,17 @@ namespace Beldevia.Mercury.Tests.Wallet
         }
 
         [Fact]
+        public async Task SaveTravel_without_a_transit_list_saves_a_direct_travel()
+        {
+            await _f.FreshCarnet();
+
+            Like("{'Success':true}", await _f.CallJson("SaveTravel",
+                new {CarnetId = Carnet, Name = "Direct", FromId = "BE_EU", ToId = "CH_CH", MeanOfTransport = 1, DeclaredGoods = "1-2"}));
+
+            Assert.Empty((await _f.CallJson("CarnetDetails", Carnet))["Travels"].Single(t => (string)t["Name"] == "Direct")["Transits"]);
+        }
+
+        [Fact]
         public async Task Travel_gives_the_travel_with_its_carnets_choices_and_SaveTravel_edits_it()
         {
             await _f.FreshCarnet();
