@@ -3762,11 +3762,10 @@ namespace Beldevia.Mercury.Wallet
         /// <summary>
         /// Format template with placeholders {0} to {3}, filled by the caller with string.Format.
         /// {0} and {1} are placed in "Carnet ID/Nr : {0}/{1}", {2} after "Transaction type :", and
-        /// {3} on a line of its own. Each \\r\\n in the C# source is a backslash followed by r and
-        /// n, four characters, not a line break. The bracketed fallback has no placeholders, so
-        /// formatting it with the same arguments returns only the key.
+        /// {3} on a line of its own, lines ending in \r\n. The bracketed fallback has no
+        /// placeholders, so formatting it with the same arguments returns only the key.
         /// </summary>
-        const string ShareText_EN = "A holder wants to share an ATA Carnet voucher with you. \\r\\n\\r\\nCarnet ID/Nr : {0}/{1}\\r\\nTransaction type : {2} \\r\\n\\r\\n{3}\\r\\n\\r\\nPlease keep this voucher securely \\r\\n\\r\\nICC World Chambers Federation (WCF) \\r\\nInternational Chamber of Commerce (ICC)\\r\\n";
+        const string ShareText_EN = "A holder wants to share an ATA Carnet voucher with you. \r\n\r\nCarnet ID/Nr : {0}/{1}\r\nTransaction type : {2} \r\n\r\n{3}\r\n\r\nPlease keep this voucher securely \r\n\r\nICC World Chambers Federation (WCF) \r\nInternational Chamber of Commerce (ICC)\r\n";
         const string ShareText_NotFound = "[ShareText]";
         public static string ShareText
         {

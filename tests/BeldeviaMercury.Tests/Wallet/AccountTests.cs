@@ -229,6 +229,7 @@ namespace Beldevia.Mercury.Tests.Wallet
 
             var dict = (JObject)await Call("dict", "EN");
             Assert.Equal("Add document", (string)dict["AddDocument"]);
+            Assert.StartsWith("A holder wants to share an ATA Carnet voucher with you. \r\n\r\nCarnet ID/Nr : {0}/{1}\r\n", (string)dict["ShareText"]);
             Assert.Equal("second", (string)dict[key]);
             Assert.All(dict.Properties(), p => Assert.False(string.IsNullOrEmpty((string)p.Value)));
         }
