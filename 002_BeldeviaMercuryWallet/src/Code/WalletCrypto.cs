@@ -109,9 +109,9 @@ namespace Beldevia.Mercury.Wallet.Code
         private static Stream Do(Stream source, SymetricalKey key, Func<Aes, ICryptoTransform> op)
         {
             var aes = Create(key);
-            var encryptor = aes.CreateDecryptor();
-            
-            return new WrappedStream(new CryptoStream(source, op(aes), CryptoStreamMode.Read), encryptor, aes);
+            var transform = op(aes);
+
+            return new WrappedStream(new CryptoStream(source, transform, CryptoStreamMode.Read), transform, aes);
         }
 
         private static void Do(Stream source, Stream destination, SymetricalKey key, Func<Aes, ICryptoTransform> op)

@@ -20,6 +20,7 @@ namespace Beldevia.Mercury.Wallet.Code
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);
+            _original.Dispose();
             foreach (var disposable in _disposables)
             {
                 disposable.Dispose();

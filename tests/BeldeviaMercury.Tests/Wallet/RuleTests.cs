@@ -363,6 +363,23 @@ namespace Beldevia.Mercury.Tests.Wallet.RuleTests
             Assert.Equal(masterKey, loaded);
             AssertRefused(() => crypto.LoadMasterKey("1234", newSeed, newEncrypted, out _));
         }
+
+        [Fact]
+        public void StreamEncryption_ReadsBackTheClearText_AndClosesTheSourceWithTheStream()
+        {
+            var crypto = new WalletCrypto();
+            crypto.GenerateMasterKey("1234", out _, out _, out var key);
+            var source = new MemoryStream(new byte[] { 1, 2, 3 });
+            var encrypted = new MemoryStream();
+
+            using (var stream = crypto.Encrypt(source, key))
+            {
+                stream.CopyTo(encrypted);
+            }
+
+            Assert.False(source.CanRead);
+            Assert.Equal(new byte[] { 1, 2, 3 }, crypto.Decrypt(encrypted.ToArray(), key));
+        }
     }
 
     [Collection("Wallet")]
