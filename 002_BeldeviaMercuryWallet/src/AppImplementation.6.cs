@@ -211,9 +211,9 @@ namespace Beldevia.Mercury.Wallet
                         result = RemovePreDeclarationFile(remove["carnetId"], remove["fileId"]);
                         break;
                     default:
-                        // An unrecognised method name gets no reply at all, so the web side
-                        // waiting on this id hears nothing back.
-                        return;
+                        // An unrecognised method name gets an empty reply, so the web side
+                        // waiting on this id is not left without an answer.
+                        break;
                 }
 
                 // The reply reuses the request id so the web side can match it to its call. It is
@@ -222,10 +222,11 @@ namespace Beldevia.Mercury.Wallet
             }
             catch (Exception ex)
             {
-                // Every failure ends here and is only logged, with no reply sent for this id. That
+                // Every failure ends here, is logged and gets an empty reply for this id. That
                 // covers malformed JSON, a missing dictionary key, a number that will not parse,
                 // and an exception from the action itself.
                 SaveException(ex);
+                InvokeReply(id);
             }
         }
     }

@@ -299,18 +299,29 @@ namespace Beldevia.Mercury.Wallet
 
         /// <summary>
         /// Each call runs on the thread pool and answers later through InvokeReply with the same
-        /// id. The interface must match replies by id, not by order. A call that throws is only
-        /// logged and gets no reply.
+        /// id. The interface must match replies by id, not by order. A call that throws is logged
+        /// and gets an empty reply, so the page does not wait on that id for ever.
         /// </summary>
         public void Call(int id, string method, string data)
         {
-            PlanTask(() => DoCall(id, method, data));
+            PlanTask(async () =>
+            {
+                try
+                {
+                    await DoCall(id, method, data);
+                }
+                catch
+                {
+                    InvokeReply(id);
+                    throw;
+                }
+            });
         }
 
         private async Task DoCall(int id, string method, string data)
         {
             // Method names are the contract with the web interface. Other names go to the IJsApp
-            // dispatcher, which sends no reply for a name it does not know either.
+            // dispatcher, which gives an empty reply to a name it does not know.
             switch (method)
             {
                 case "dictLanguages":
@@ -337,7 +348,7 @@ namespace Beldevia.Mercury.Wallet
                         foreach (string log in exceptions)
                         {
                             // Logs are sent one at a time, in order. If one send throws, the rest
-                            // are skipped and no reply is sent.
+                            // are skipped and the reply is empty.
                             await _nicsProxyClient.LogJsExceptionAsync(log, Device);
                         }
                         InvokeReply(id);

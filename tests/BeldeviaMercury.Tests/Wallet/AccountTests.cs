@@ -258,10 +258,12 @@ namespace Beldevia.Mercury.Tests.Wallet
         }
 
         [Theory]
+        [InlineData("login", "{")]
         [InlineData("Login", "{")] // the IJsApp dispatcher
-        public async Task A_page_call_that_fails_gets_no_reply_and_the_app_goes_on(string method, string data)
+        [InlineData("NoSuchCall", "{}")]
+        public async Task A_page_call_that_fails_gets_an_empty_reply_and_the_app_goes_on(string method, string data)
         {
-            await Assert.ThrowsAsync<TimeoutException>(() => _fixture.Call(method, data, 1000));
+            Assert.Null(await _fixture.Call(method, data, 5000));
             Assert.Equal("1.2.3 (Prod)", (string)await Call("Version"));
         }
 
