@@ -26,7 +26,7 @@ namespace Beldevia.Mercury.Wallet
         private const int StatusLoading = 4;
         private const int StatusValidatePhone = 5;
 
-        private bool _initing;
+        private volatile bool _initing;
         private bool _firstSync;
         private bool _countryDownloading;
 
@@ -685,6 +685,7 @@ namespace Beldevia.Mercury.Wallet
             catch (Exception ex)
             {
                 SaveException(ex);
+                response.Success = false;
             }
 
             return response;
