@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Beldevia.Mercury.Common.Services;
 using Beldevia.Mercury.Common.Services.Clients;
 using Xunit;
@@ -23,6 +24,26 @@ namespace Beldevia.Mercury.Tests.Common
 
             Assert.Equal(expected, HttpGetUrlBuilder.Convert("https://nics-be.portal.example/Carnet", data));
             Assert.Equal(expected, GetUrlBuilder.Convert("https://nics-be.portal.example/Carnet", data));
+        }
+
+        // Dates and numbers go into the query as the JSON has them, whatever the host's culture.
+        [Fact]
+        public void GetUrl_WritesDatesAndDecimalsAsInTheJson()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+            try
+            {
+                var data = new { at = new DateTimeOffset(2026, 5, 1, 14, 30, 0, 123, TimeSpan.FromHours(2)), weight = 1.5m };
+                const string expected = "https://h/x?at=2026-05-01T14%3a30%3a00.123%2b02%3a00&weight=1.5";
+
+                Assert.Equal(expected, HttpGetUrlBuilder.Convert("https://h/x", data));
+                Assert.Equal(expected, GetUrlBuilder.Convert("https://h/x", data));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

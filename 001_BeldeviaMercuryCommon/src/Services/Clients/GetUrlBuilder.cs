@@ -39,7 +39,7 @@ namespace Beldevia.Mercury.Common.Services.Clients
                 stream.Position = 0;
 
                 using (StreamReader reader = new StreamReader(stream))
-                using (JsonReader jsonReader = new JsonTextReader(reader))
+                using (JsonReader jsonReader = new JsonTextReader(reader) {DateParseHandling = DateParseHandling.None})
                     root = JToken.ReadFrom(jsonReader);
             }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Web;
@@ -60,9 +61,9 @@ namespace Beldevia.Mercury.Common.Services.Clients
                     break;
 
                 // A scalar at root level reaches here with a null prefix, producing an encoded
-                // empty key.
+                // empty key. Numbers are written as in the JSON, whatever the host's culture.
                 default:
-                    Add(prefix, token.ToString());
+                    Add(prefix, ((JValue)token).ToString(CultureInfo.InvariantCulture));
                     break;
             }
 
@@ -92,7 +93,8 @@ namespace Beldevia.Mercury.Common.Services.Clients
 
                 using (var sr = new StreamReader(ms))
                 {
-                    using (var reader = new JsonTextReader(sr))
+                    // Dates stay the text the serializer wrote, ISO form, fractions and zone.
+                    using (var reader = new JsonTextReader(sr) {DateParseHandling = DateParseHandling.None})
                     {
                         token = JToken.ReadFrom(reader);
                     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using Newtonsoft.Json.Linq;
 
 namespace Beldevia.Mercury.Common.Services.Clients
@@ -29,8 +30,9 @@ namespace Beldevia.Mercury.Common.Services.Clients
                     break;
 
                 // Leaf values use the path built so far, so a top-level scalar gets a null key.
+                // Numbers are written as in the JSON, whatever the host's culture.
                 default:
-                    builder.Add(prefix, token.ToString());
+                    builder.Add(prefix, ((JValue)token).ToString(CultureInfo.InvariantCulture));
                     break;
             }
         }
