@@ -6,7 +6,7 @@ namespace Beldevia.Mercury.Common.Crypto
     class EataTransactionCodeCryptoSettings
     {
         public static EataTransactionCodeCryptoSettings V0 { get; } = new EataTransactionCodeCryptoSettings( 0, 8, 8, 16, 16, 10000 );
-        public static EataTransactionCodeCryptoSettings V1 { get; } = new EataTransactionCodeCryptoSettings( 0, 8, 8, 32, 16, 10000 );
+        public static EataTransactionCodeCryptoSettings V1 { get; } = new EataTransactionCodeCryptoSettings( 1, 8, 8, 32, 16, 10000 );
 
         EataTransactionCodeCryptoSettings( byte version, byte codeSize, byte saltSize, byte keySize, byte ivSize, int iterations )
         {

@@ -27,8 +27,8 @@ namespace Beldevia.Mercury.Common.Units
             }
             else
             {
-                // GeneralList may be null, and Sum enumerates it without a check.
-                Sum(carnet.GeneralList, out totalWeight, out totalWeightUnit);
+                // GeneralList may be null; it then sums as an empty list, to no weight.
+                Sum(carnet.GeneralList ?? Array.Empty<Item>(), out totalWeight, out totalWeightUnit);
             }
         }
 

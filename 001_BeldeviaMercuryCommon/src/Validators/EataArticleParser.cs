@@ -145,12 +145,12 @@ namespace Beldevia.Mercury.Common.Validators
 
                 // Every value in a range is added one by one, so a very wide range costs time and
                 // memory in proportion to its size.
-                for (var i = start; i <= end; ++i)
+                for (long i = start; i <= end; ++i)
                 {
                     if ((i < Min) || (i > max))
                         throw new FormatException();
 
-                    set.Add(i);
+                    set.Add((int)i);
                 }
             }
 

@@ -44,7 +44,7 @@ namespace Beldevia.Mercury.Common.Validators
 
         public bool Include(IReadOnlyCollection<int> a, IReadOnlyCollection<int> b, IReadOnlyCollection<IEataArticle> articles)
         {
-            if ((a.Count == 0) || (b.Count == 0))
+            if (b.Count == 0)
                 return true;
 
             var tuples = LoadCount(a, b, articles);

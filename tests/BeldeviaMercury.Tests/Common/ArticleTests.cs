@@ -101,7 +101,7 @@ namespace Beldevia.Mercury.Tests.Common
         [Theory]
         [InlineData("1 2 3", "4 5", true)]
         [InlineData("1 2", "3 4 5", false)]
-        [InlineData("", "1 2", true)]
+        [InlineData("", "1 2", false)]
         public void Include_ComparesTheCountsPerArticle(string a, string b, bool expected)
         {
             Assert.Equal(expected, _utility.Include(Ints(a), Ints(b), Articles));

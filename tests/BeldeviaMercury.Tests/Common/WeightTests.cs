@@ -124,5 +124,14 @@ namespace Beldevia.Mercury.Tests.Common
 
             Assert.Equal((Number(weight), unit), (total, loadedUnit));
         }
+
+        [Fact]
+        public void Load_WithoutATotalOrAGeneralList_GivesNoWeight()
+        {
+            new TotalWeightConverter(_converter).Load(new Carnet(), out var total, out var unit);
+
+            Assert.Null(total);
+            Assert.Null(unit);
+        }
     }
 }
