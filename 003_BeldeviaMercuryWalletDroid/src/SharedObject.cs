@@ -12,7 +12,7 @@ namespace Beldevia.Mercury.Wallet.Droid
         /// </summary>
         [JavascriptInterface]
         [Export("Call")]
-        public void CallImp(int id, Java.Lang.String method, Java.Lang.String data)
+        public void CallImpl(int id, Java.Lang.String method, Java.Lang.String data)
         {
             Call(id, method?.ToString(), data?.ToString());
         }
@@ -23,7 +23,7 @@ namespace Beldevia.Mercury.Wallet.Droid
         /// </summary>
         public void Call(int id, string method, string data)
         {
-            ((ISharedObject)App.Instance).Call(id, method, data);
+            App.Instance.Call(id, method, data);
         }
 
         /// <summary>
@@ -41,11 +41,11 @@ namespace Beldevia.Mercury.Wallet.Droid
 
         [JavascriptInterface]
         [Export("CanGoBack")]
-        public void CanGoBackImpl(Java.Lang.String v)
+        public void CanGoBackImpl(Java.Lang.String value)
         {
             // bool.TryParse accepts only "True"/"False" in any case, with surrounding whitespace
             // allowed; null, empty or anything else leaves the flag false.
-            if (!bool.TryParse(v?.ToString(), out var boolParseResult))
+            if (!bool.TryParse(value?.ToString(), out var boolParseResult))
                 boolParseResult = false;
 
             CanGoBack(boolParseResult);
