@@ -64,9 +64,9 @@ namespace Beldevia.Mercury.Wallet.Droid
                             break;
                         }
 
-                        var code = path[0];
-                        var ticket = path[1];
-                        App.DownloadVouchersManager.Add(new DownloadVoucherItem(code, ticket));
+                        var country = path[0];
+                        var voucherId = path[1];
+                        App.DownloadVouchersManager.Add(new DownloadVoucherItem(country, voucherId));
                         App.Instance.AfterVoucherAdd();
                         break;
                 }
