@@ -276,7 +276,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 // A null result counts as a failure, so the caller moves on to the next country
                 // instead of writing an empty file.
-                CountriesAndCustomsTerritories result = await _nicsProxyClient.CountriesAndCustomsUnions(countryId, device);
+                CountriesAndCustomsTerritories result = await _nicsProxyClient.CountriesAndCustomsTerritories(countryId, device);
                 if (result == null)
                 {
                     throw new InvalidOperationException("No result");

@@ -50,7 +50,7 @@ namespace Beldevia.Mercury.Wallet.Impl
         /// <summary>
         /// The device is not sent: the operation takes none.
         /// </summary>
-        public Task<CountriesAndCustomsTerritories> CountriesAndCustomsUnions(string countryId, Device device)
+        public Task<CountriesAndCustomsTerritories> CountriesAndCustomsTerritories(string countryId, Device device)
             => _wsClient.Get<CountriesAndCustomsTerritories>(Url(countryId, "CountriesAndCustomsTerritories"), new { });
 
         /// <summary>
