@@ -74,10 +74,10 @@ namespace Beldevia.Mercury.Wallet.Code
         /// Builds one notice per non-cancellation transaction. A null source gives no notices, and
         /// null carnets or carnets without transactions are skipped.
         /// </summary>
-        private static IEnumerable<WalletNews> TransactionNews(IEnumerable<StorageCarnet> carnetListFile,
+        private static IEnumerable<WalletNews> TransactionNews(IEnumerable<StorageCarnet> carnets,
             IList<Country> countries)
         {
-            return (carnetListFile?.Where(c => c?.Transactions != null && c.Transactions.Count > 0) ??
+            return (carnets?.Where(c => c?.Transactions != null && c.Transactions.Count > 0) ??
                     Enumerable.Empty<StorageCarnet>()).SelectMany(carnet =>
                 carnet.Transactions.Where(t => !t.Cancelation).Select(t =>
                 {
@@ -102,9 +102,9 @@ namespace Beldevia.Mercury.Wallet.Code
         }
 
         public static void AppendTransactionNews(IFile<ICollection<WalletNews>> storage,
-            IEnumerable<StorageCarnet> news, IList<Country> countries)
+            IEnumerable<StorageCarnet> carnets, IList<Country> countries)
         {
-            AppendNews(storage, TransactionNews(news, countries), TransactionNewsType);
+            AppendNews(storage, TransactionNews(carnets, countries), TransactionNewsType);
         }
 
         /// <summary>
@@ -133,11 +133,11 @@ namespace Beldevia.Mercury.Wallet.Code
         /// source returns any more are dropped.
         /// </summary>
         public static void Sync(this IFile<ICollection<WalletNews>> newsStorage, IEnumerable<News> remotes,
-            IEnumerable<StorageCarnet> transactions, IList<Country> countries)
+            IEnumerable<StorageCarnet> carnets, IList<Country> countries)
         {
             var existingUnRead = ExistingUnRead(newsStorage);
 
-            var nova = RemoteNews(remotes).Concat(TransactionNews(transactions, countries)).Select(n =>
+            var nova = RemoteNews(remotes).Concat(TransactionNews(carnets, countries)).Select(n =>
             {
                 // Entries seen before keep their read state; new ones stay unread.
                 if (existingUnRead.TryGetValue(n.Uid, out var unread))
