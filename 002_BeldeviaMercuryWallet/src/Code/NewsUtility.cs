@@ -137,7 +137,7 @@ namespace Beldevia.Mercury.Wallet.Code
         {
             var existingUnRead = ExistingUnRead(newsStorage);
 
-            var nova = RemoteNews(remotes).Concat(TransactionNews(carnets, countries)).Select(n =>
+            var news = RemoteNews(remotes).Concat(TransactionNews(carnets, countries)).Select(n =>
             {
                 // Entries seen before keep their read state; new ones stay unread.
                 if (existingUnRead.TryGetValue(n.Uid, out var unread))
@@ -148,9 +148,9 @@ namespace Beldevia.Mercury.Wallet.Code
                 return n;
             }).ToList();
 
-            nova.Sort(WalletNewsComparer.Instance);
+            news.Sort(WalletNewsComparer.Instance);
 
-            newsStorage.Write(nova);
+            newsStorage.Write(news);
         }
 
         /// <summary>
@@ -176,35 +176,35 @@ namespace Beldevia.Mercury.Wallet.Code
         /// rest.
         /// </summary>
         private static void AppendNews(IFile<ICollection<WalletNews>> newsStorage,
-            IEnumerable<WalletNews> enumerable, ICollection<WalletNewsType> types)
+            IEnumerable<WalletNews> items, ICollection<WalletNewsType> types)
         {
-            var res = NewsToDictionary(newsStorage.Read());
-            var tempo = new List<WalletNews>();
+            var byUid = NewsToDictionary(newsStorage.Read());
+            var merged = new List<WalletNews>();
 
-            foreach (var item in enumerable)
+            foreach (var item in items)
             {
-                if (res.TryGetValue(item.Uid, out var existing))
+                if (byUid.TryGetValue(item.Uid, out var existing))
                 {
                     // The fresh item replaces the stored one but takes over its read flag.
                     item.UnRead = existing.UnRead;
-                    res[item.Uid] = item;
+                    byUid[item.Uid] = item;
                 }
                 else
                 {
-                    res.Add(item.Uid, item);
+                    byUid.Add(item.Uid, item);
                 }
 
                 // Duplicate Uids in the input are all added here, so the written list may contain
                 // repeats.
-                tempo.Add(item);
+                merged.Add(item);
             }
 
             // Stored entries of the replaced types are dropped even when the input no longer has
             // them.
-            tempo.AddRange(res.Values.Where(r => !types.Contains(r.Type)));
-            tempo.Sort(WalletNewsComparer.Instance);
+            merged.AddRange(byUid.Values.Where(r => !types.Contains(r.Type)));
+            merged.Sort(WalletNewsComparer.Instance);
 
-            newsStorage.Write(tempo);
+            newsStorage.Write(merged);
         }
     }
 }
