@@ -17,21 +17,21 @@ namespace Beldevia.Mercury.Wallet.Code
         public void LoadMasterKey(string code, string seed, string masterKeyEncrypted, out SymetricalKey masterKey)
         {
             var key = LoadKey(code, Convert.FromBase64String(seed));
-            var masterKeyByte = Convert.FromBase64String(masterKeyEncrypted);
-            masterKeyByte = Decrypt(masterKeyByte, key);
-            masterKey = SplitKey(masterKeyByte);
+            var masterKeyBytes = Convert.FromBase64String(masterKeyEncrypted);
+            masterKeyBytes = Decrypt(masterKeyBytes, key);
+            masterKey = SplitKey(masterKeyBytes);
         }
 
         public void GenerateMasterKey(string code, out string seed, out string masterKeyEncrypted, out SymetricalKey masterKey)
         {
-            var saltByte = new byte[SaltSize];
+            var salt = new byte[SaltSize];
             var bytes = new byte[ByteSize];
             using var rng = RandomNumberGenerator.Create()
                 ?? throw new Exception("Fail to generate RandomNumberGenerator implementation");
-            rng.GetBytes(saltByte);
+            rng.GetBytes(salt);
             rng.GetBytes(bytes);
-            seed = Convert.ToBase64String(saltByte);
-            var key = LoadKey(code, saltByte);
+            seed = Convert.ToBase64String(salt);
+            var key = LoadKey(code, salt);
             var encrypted = Encrypt(bytes, key);
             masterKeyEncrypted = Convert.ToBase64String(encrypted);
             masterKey = SplitKey(bytes);
@@ -126,10 +126,10 @@ namespace Beldevia.Mercury.Wallet.Code
 
         private static byte[] Do(byte[] source, SymetricalKey key, Func<Aes, ICryptoTransform> op)
         {
-            using var i = new MemoryStream(source, false);
-            using var o = new MemoryStream();
-            Do(i, o, key, op);
-            return o.ToArray();
+            using var input = new MemoryStream(source, false);
+            using var output = new MemoryStream();
+            Do(input, output, key, op);
+            return output.ToArray();
         }
 
         public Stream Encrypt(Stream source, SymetricalKey key)
