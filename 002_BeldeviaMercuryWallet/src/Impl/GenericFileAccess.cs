@@ -49,14 +49,14 @@ namespace Beldevia.Mercury.Wallet.Impl
         /// </summary>
         public bool TryRead(RootFolderType root, string name, out Stream stream)
         {
-            var file = GetPath(root, name);
-            if (!File.Exists(file))
+            var path = GetPath(root, name);
+            if (!File.Exists(path))
             {
                 stream = null;
                 return false;
             }
 
-            stream = Read(file);
+            stream = Read(path);
             return true;
         }
 
