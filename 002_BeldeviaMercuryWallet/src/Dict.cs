@@ -455,7 +455,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Cancel";
+                    case Language.EN: return Cancel_EN;
                     default: return Cancel_NotFound;
                 }
             }
@@ -1112,7 +1112,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Cancel";
+                    case Language.EN: return ConfirmKeyPrepareTravelOk_EN;
                     default: return ConfirmKeyPrepareTravelOk_NotFound;
                 }
             }
@@ -1126,7 +1126,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Cancel";
+                    case Language.EN: return ConfirmKeyShareTravelCancel_EN;
                     default: return ConfirmKeyShareTravelCancel_NotFound;
                 }
             }
@@ -1367,7 +1367,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Delete";
+                    case Language.EN: return DeletePredeclarationTitle_EN;
                     default: return DeletePredeclarationTitle_NotFound;
                 }
             }
@@ -1385,7 +1385,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Delete";
+                    case Language.EN: return DeleteTravel_EN;
                     default: return DeleteTravel_NotFound;
                 }
             }
@@ -1469,7 +1469,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Documents";
+                    case Language.EN: return Documents_EN;
                     default: return Documents_NotFound;
                 }
             }
@@ -1539,7 +1539,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Email";
+                    case Language.EN: return Email_EN;
                     default: return Email_NotFound;
                 }
             }
@@ -1867,7 +1867,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Documents";
+                    case Language.EN: return HelpDocuments_EN;
                     default: return HelpDocuments_NotFound;
                 }
             }
@@ -3159,7 +3159,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Documents";
+                    case Language.EN: return PreDeclarationDocumentsTitle_EN;
                     default: return PreDeclarationDocumentsTitle_NotFound;
                 }
             }
@@ -3417,7 +3417,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Delete";
+                    case Language.EN: return RemovePreDeclarationFileTitle_EN;
                     default: return RemovePreDeclarationFileTitle_NotFound;
                 }
             }
@@ -3473,7 +3473,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Reset password";
+                    case Language.EN: return ResetPasswordButton_EN;
                     default: return ResetPasswordButton_NotFound;
                 }
             }
@@ -3515,7 +3515,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Reset password";
+                    case Language.EN: return ResetPasswordTitle_EN;
                     default: return ResetPasswordTitle_NotFound;
                 }
             }
@@ -3683,7 +3683,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Send";
+                    case Language.EN: return Send_EN;
                     default: return Send_NotFound;
                 }
             }
@@ -3711,7 +3711,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Send";
+                    case Language.EN: return SendPredeclarationTitle_EN;
                     default: return SendPredeclarationTitle_NotFound;
                 }
             }
@@ -4234,7 +4234,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Travel not found";
+                    case Language.EN: return TravelNotFound_EN;
                     default: return TravelNotFound_NotFound;
                 }
             }
@@ -4539,7 +4539,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Email";
+                    case Language.EN: return Username_EN;
                     default: return Username_NotFound;
                 }
             }
@@ -4598,7 +4598,7 @@ namespace Beldevia.Mercury.Wallet
             {
                 switch (Current)
                 {
-                    case Language.EN: return "Travel not found";
+                    case Language.EN: return ValidationErrorNoTravel_EN;
                     default: return ValidationErrorNoTravel_NotFound;
                 }
             }
