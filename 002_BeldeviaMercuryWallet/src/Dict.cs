@@ -47,8 +47,8 @@ namespace Beldevia.Mercury.Wallet
                     continue;
                 }
 
-                var text = suffix == null ? null : typeof(Dict).GetField(property.Name + suffix, BindingFlags.NonPublic | BindingFlags.Static);
-                words[property.Name] = (string)(text ?? typeof(Dict).GetField(property.Name + "_NotFound", BindingFlags.NonPublic | BindingFlags.Static))?.GetValue(null);
+                var field = suffix == null ? null : typeof(Dict).GetField(property.Name + suffix, BindingFlags.NonPublic | BindingFlags.Static);
+                words[property.Name] = (string)(field ?? typeof(Dict).GetField(property.Name + "_NotFound", BindingFlags.NonPublic | BindingFlags.Static))?.GetValue(null);
             }
 
             foreach (var word in AddedWords)
