@@ -30,8 +30,8 @@ namespace Beldevia.Mercury.Wallet
                         break;
                     case nameof(Login):
                         // data is a JSON-encoded string, quotes included, so "\"abc\"" yields abc.
-                        string loginPassword = JsonConvert.DeserializeObject<string>(data);
-                        result = Login(loginPassword);
+                        string loginPinCode = JsonConvert.DeserializeObject<string>(data);
+                        result = Login(loginPinCode);
                         break;
                     case nameof(FirstLogin):
                         FirstLoginArguments firstLoginArguments = JsonConvert.DeserializeObject<FirstLoginArguments>(data);
@@ -64,10 +64,10 @@ namespace Beldevia.Mercury.Wallet
                         result = await ResetPasswordValidateSms(validateSms);
                         break;
                     case nameof(DownloadCarnet):
-                        IDictionary<string, string> dictionary = JsonConvert.DeserializeObject<IDictionary<string, string>>(data);
+                        IDictionary<string, string> downloadCarnetArguments = JsonConvert.DeserializeObject<IDictionary<string, string>>(data);
                         // Both keys must be present. A missing one throws KeyNotFoundException,
                         // which the catch below only logs.
-                        result = await DownloadCarnet(dictionary["carnetNumber"], dictionary["carnetPin"]);
+                        result = await DownloadCarnet(downloadCarnetArguments["carnetNumber"], downloadCarnetArguments["carnetPin"]);
                         break;
                     case nameof(ScanDownloadCarnetQr):
                         result = await ScanDownloadCarnetQr();
@@ -97,20 +97,20 @@ namespace Beldevia.Mercury.Wallet
                         result = CarnetDetails(carnetId);
                         break;
                     case nameof(CarnetTravel):
-                        string cn = JsonConvert.DeserializeObject<string>(data);
-                        result = CarnetTravel(cn);
+                        string carnetTravelId = JsonConvert.DeserializeObject<string>(data);
+                        result = CarnetTravel(carnetTravelId);
                         break;
                     case nameof(CarnetPrepareTravel):
                         long carnetPrepareId = JsonConvert.DeserializeObject<long>(data);
                         result = await CarnetPrepareTravel(carnetPrepareId);
                         break;
                     case nameof(RefreshCarnet):
-                        long cId = JsonConvert.DeserializeObject<long>(data);
-                        result = await RefreshCarnet(cId);
+                        long refreshCarnetId = JsonConvert.DeserializeObject<long>(data);
+                        result = await RefreshCarnet(refreshCarnetId);
                         break;
                     case nameof(GeneralList):
-                        long price = JsonConvert.DeserializeObject<long>(data);
-                        result = GeneralList(price);
+                        long generalListCarnetId = JsonConvert.DeserializeObject<long>(data);
+                        result = GeneralList(generalListCarnetId);
                         break;
                     case nameof(Contact):
                         result = Contact();
@@ -121,20 +121,20 @@ namespace Beldevia.Mercury.Wallet
                     case nameof(GetFile):
                         // Unlike DeleteCarnet, both ids are read as long values by the
                         // deserializer rather than parsed by hand.
-                        IDictionary<string, long> fileDictionary = JsonConvert.DeserializeObject<IDictionary<string, long>>(data);
-                        result = GetFile(fileDictionary["carnetId"], fileDictionary["fileId"]);
+                        IDictionary<string, long> getFileArguments = JsonConvert.DeserializeObject<IDictionary<string, long>>(data);
+                        result = GetFile(getFileArguments["carnetId"], getFileArguments["fileId"]);
                         break;
                     case nameof(Travel):
-                        string travelCn = JsonConvert.DeserializeObject<string>(data);
-                        result = await Travel(travelCn);
+                        string travelId = JsonConvert.DeserializeObject<string>(data);
+                        result = await Travel(travelId);
                         break;
                     case nameof(SaveTravel):
                         WalletTravel travel = JsonConvert.DeserializeObject<WalletTravel>(data);
                         result = await SaveTravel(travel);
                         break;
                     case nameof(DeleteTravel):
-                        string number = JsonConvert.DeserializeObject<string>(data);
-                        result = await DeleteTravel(number);
+                        string deleteTravelId = JsonConvert.DeserializeObject<string>(data);
+                        result = await DeleteTravel(deleteTravelId);
                         break;
                     case nameof(ShareTravel):
                         ShareTravelRequest shareTravelRequest = JsonConvert.DeserializeObject<ShareTravelRequest>(data);
@@ -144,18 +144,18 @@ namespace Beldevia.Mercury.Wallet
                         result = await StartScanQrCode();
                         break;
                     case nameof(QrCodeConfirmation):
-                        string result1 = JsonConvert.DeserializeObject<string>(data);
-                        result = QrCodeConfirmation(result1);
+                        string qrId = JsonConvert.DeserializeObject<string>(data);
+                        result = QrCodeConfirmation(qrId);
                         break;
                     case nameof(Version):
                         result = Version();
                         break;
                     case nameof(CodeApproved):
-                        IDictionary<string, long> codeApproved = JsonConvert.DeserializeObject<IDictionary<string, long>>(data);
+                        IDictionary<string, long> codeApprovedArguments = JsonConvert.DeserializeObject<IDictionary<string, long>>(data);
                         // The type value is cast to the enum with no range check. The cast to byte
                         // keeps only the low 8 bits unless overflow checking is enabled, so an
                         // index of 300 arrives as 44.
-                        result = CodeApproved(codeApproved["carnetId"], (TransactionType)codeApproved["type"], (byte)codeApproved["index"]);
+                        result = CodeApproved(codeApprovedArguments["carnetId"], (TransactionType)codeApprovedArguments["type"], (byte)codeApprovedArguments["index"]);
                         break;
                     case nameof(LoadingDone):
                         result = LoadingDone();
@@ -184,19 +184,19 @@ namespace Beldevia.Mercury.Wallet
                         result = await Notifications();
                         break;
                     case nameof(PreDeclarations):
-                        string token = JsonConvert.DeserializeObject<string>(data);
-                        result = await PreDeclarations(token);
+                        string preDeclarationsTravelId = JsonConvert.DeserializeObject<string>(data);
+                        result = await PreDeclarations(preDeclarationsTravelId);
                         break;
                     case nameof(UpdatePreDeclaration):
                         WalletPreDeclarationEdit walletPreDeclaration = JsonConvert.DeserializeObject<WalletPreDeclarationEdit>(data);
                         result = await UpdatePreDeclaration(walletPreDeclaration);
                         break;
                     case nameof(DeletePreDeclaration):
-                        IDictionary<string, string> preDeclaration = JsonConvert.DeserializeObject<IDictionary<string, string>>(data);
+                        IDictionary<string, string> deletePreDeclarationArguments = JsonConvert.DeserializeObject<IDictionary<string, string>>(data);
                         // Both values are strings, parsed by hand. Guid.Parse throws
                         // FormatException on text that is not a GUID, and the catch below only
                         // logs it.
-                        result = await DeletePreDeclaration(long.Parse(preDeclaration["carnetId"]), Guid.Parse(preDeclaration["preDeclarationId"]));
+                        result = await DeletePreDeclaration(long.Parse(deletePreDeclarationArguments["carnetId"]), Guid.Parse(deletePreDeclarationArguments["preDeclarationId"]));
                         break;
                     case nameof(PreDeclarationDocuments):
                         long carnetDocumentsId = JsonConvert.DeserializeObject<long>(data);
@@ -207,8 +207,8 @@ namespace Beldevia.Mercury.Wallet
                         result = await PreDeclarationsAddFile(carnetAddFileId);
                         break;
                     case nameof(RemovePreDeclarationFile):
-                        IDictionary<string, long> remove = JsonConvert.DeserializeObject < IDictionary<string, long>>(data);
-                        result = RemovePreDeclarationFile(remove["carnetId"], remove["fileId"]);
+                        IDictionary<string, long> removeFileArguments = JsonConvert.DeserializeObject < IDictionary<string, long>>(data);
+                        result = RemovePreDeclarationFile(removeFileArguments["carnetId"], removeFileArguments["fileId"]);
                         break;
                     default:
                         // An unrecognised method name gets an empty reply, so the web side
