@@ -248,63 +248,63 @@ namespace Beldevia.Mercury.Wallet
             return PreDeclarationDocumentsResponse(storage);
         }
 
-        private static PreDeclaration Map(WalletPreDeclarationEdit st) => new PreDeclaration
+        private static PreDeclaration Map(WalletPreDeclarationEdit edit) => new PreDeclaration
         {
-            CarnetId = st.CarnetId,
-            Id = st.Id,
-            Type = st.Type.ToDataContract(),
-            Index = st.Index,
-            Status = st.Status.ToDataContract(),
-            CustomsOfficeCode = st.CustomsOfficeCode,
-            ArrivalDate = st.ArrivalDate,
-            TransportMode = st.TransportMode.ToDataContract(),
-            ShipmentNumber = st.ShipmentNumber,
-            MeanOfTransport = st.MeanOfTransport.ToDataContract(),
-            Identification = st.Identification,
-            RepresentativeName = st.RepresentativeName,
-            RepresentativeEORID = st.RepresentativeEORID,
-            RepresentativeCity = st.RepresentativeCity,
-            RepresentativeCountryId = st.RepresentativeCountryId,
-            AllowOnlyPreNotif = st.AllowOnlyPreNotif,
-            AllowAutomaticTransaction = st.AllowAutomaticTransaction,
-            AttachmentIds = st.AttachmentIds
+            CarnetId = edit.CarnetId,
+            Id = edit.Id,
+            Type = edit.Type.ToDataContract(),
+            Index = edit.Index,
+            Status = edit.Status.ToDataContract(),
+            CustomsOfficeCode = edit.CustomsOfficeCode,
+            ArrivalDate = edit.ArrivalDate,
+            TransportMode = edit.TransportMode.ToDataContract(),
+            ShipmentNumber = edit.ShipmentNumber,
+            MeanOfTransport = edit.MeanOfTransport.ToDataContract(),
+            Identification = edit.Identification,
+            RepresentativeName = edit.RepresentativeName,
+            RepresentativeEORID = edit.RepresentativeEORID,
+            RepresentativeCity = edit.RepresentativeCity,
+            RepresentativeCountryId = edit.RepresentativeCountryId,
+            AllowOnlyPreNotif = edit.AllowOnlyPreNotif,
+            AllowAutomaticTransaction = edit.AllowAutomaticTransaction,
+            AttachmentIds = edit.AttachmentIds
         };
 
         /// <summary>
         /// Only fields present on PreDeclaration are copied; the target has no CarnetId.
         /// </summary>
-        private static void Map(PreDeclaration st, WalletPreDeclaration wt, IEnumerable<CustomsOfficeElement> customs)
+        private static void Map(PreDeclaration preDeclaration, WalletPreDeclaration walletPreDeclaration, IEnumerable<CustomsOfficeElement> customs)
         {
-            if (st == null)
+            if (preDeclaration == null)
             {
-                throw new ArgumentNullException(nameof(st));
+                throw new ArgumentNullException(nameof(preDeclaration));
             }
 
-            if (wt == null)
+            if (walletPreDeclaration == null)
             {
-                throw new ArgumentNullException(nameof(wt));
+                throw new ArgumentNullException(nameof(walletPreDeclaration));
             }
 
-            wt.Id = st.Id;
-            wt.Type = st.Type.ToModel();
-            wt.Index = st.Index;
-            wt.CustomsOfficeCode = st.CustomsOfficeCode;
-            wt.ArrivalDate = st.ArrivalDate;
-            wt.TransportMode = st.TransportMode.ToModel();
-            wt.ShipmentNumber = st.ShipmentNumber;
-            wt.MeanOfTransport = st.MeanOfTransport.ToModel();
-            wt.Identification = st.Identification;
-            wt.RepresentativeName = st.RepresentativeName;
-            wt.RepresentativeEORID = st.RepresentativeEORID;
-            wt.RepresentativeCity = st.RepresentativeCity;
-            wt.RepresentativeCountryId = st.RepresentativeCountryId;
-            wt.AllowOnlyPreNotif = st.AllowOnlyPreNotif;
-            wt.AllowAutomaticTransaction = st.AllowAutomaticTransaction;
-            wt.Status = st.Status.ToModel();
-            // This uses the code just copied onto wt, so it has to stay after the
-            // CustomsOfficeCode assignment.
-            wt.CustomsOfficeName = LoadName(wt.CustomsOfficeCode, customs);
-            wt.AttachmentIds = st.AttachmentIds;
+            walletPreDeclaration.Id = preDeclaration.Id;
+            walletPreDeclaration.Type = preDeclaration.Type.ToModel();
+            walletPreDeclaration.Index = preDeclaration.Index;
+            walletPreDeclaration.CustomsOfficeCode = preDeclaration.CustomsOfficeCode;
+            walletPreDeclaration.ArrivalDate = preDeclaration.ArrivalDate;
+            walletPreDeclaration.TransportMode = preDeclaration.TransportMode.ToModel();
+            walletPreDeclaration.ShipmentNumber = preDeclaration.ShipmentNumber;
+            walletPreDeclaration.MeanOfTransport = preDeclaration.MeanOfTransport.ToModel();
+            walletPreDeclaration.Identification = preDeclaration.Identification;
+            walletPreDeclaration.RepresentativeName = preDeclaration.RepresentativeName;
+            walletPreDeclaration.RepresentativeEORID = preDeclaration.RepresentativeEORID;
+            walletPreDeclaration.RepresentativeCity = preDeclaration.RepresentativeCity;
+            walletPreDeclaration.RepresentativeCountryId = preDeclaration.RepresentativeCountryId;
+            walletPreDeclaration.AllowOnlyPreNotif = preDeclaration.AllowOnlyPreNotif;
+            walletPreDeclaration.AllowAutomaticTransaction = preDeclaration.AllowAutomaticTransaction;
+            walletPreDeclaration.Status = preDeclaration.Status.ToModel();
+            // This uses the code just copied onto walletPreDeclaration, so it has to stay after
+            // the CustomsOfficeCode assignment.
+            walletPreDeclaration.CustomsOfficeName = LoadName(walletPreDeclaration.CustomsOfficeCode, customs);
+            walletPreDeclaration.AttachmentIds = preDeclaration.AttachmentIds;
         }
 
         private async Task<ICollection<CustomsOfficeElement>> PreDeclarationCustomsOfficesAsync()

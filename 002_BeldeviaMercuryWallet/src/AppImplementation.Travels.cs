@@ -234,77 +234,77 @@ namespace Beldevia.Mercury.Wallet
                    };
         }
 
-        private static Travel Map(WalletTravel st)
+        private static Travel Map(WalletTravel walletTravel)
         {
-            var dt = new Travel
+            var travel = new Travel
                      {
-                             Id = st.Id,
-                             Number = st.Number,
-                             Name = st.Name,
-                             CarnetId = st.CarnetId,
-                             From = CombinedId.Extract(st.FromId),
-                             To = CombinedId.Extract(st.ToId),
-                             IntendedUsedAt = st.IntendedUsedAt,
-                             MeanOfTransport = st.MeanOfTransport.ToDataContract(),
-                             Transits = st.Transits?.Select(Map).ToArray(),
-                             DeclaredGoods = st.DeclaredGoods,
-                             DefinitiveImportationGoods = st.DefinitiveImportationGoods,
-                             UndergoneProcesAbroadGoods = st.UndergoneProcesAbroadGoods,
-                             PackagingDetails = st.PackagingDetails,
-                             DocumentsPresented = st.DocumentsPresented,
-                             Remarks = st.Remarks,
+                             Id = walletTravel.Id,
+                             Number = walletTravel.Number,
+                             Name = walletTravel.Name,
+                             CarnetId = walletTravel.CarnetId,
+                             From = CombinedId.Extract(walletTravel.FromId),
+                             To = CombinedId.Extract(walletTravel.ToId),
+                             IntendedUsedAt = walletTravel.IntendedUsedAt,
+                             MeanOfTransport = walletTravel.MeanOfTransport.ToDataContract(),
+                             Transits = walletTravel.Transits?.Select(Map).ToArray(),
+                             DeclaredGoods = walletTravel.DeclaredGoods,
+                             DefinitiveImportationGoods = walletTravel.DefinitiveImportationGoods,
+                             UndergoneProcesAbroadGoods = walletTravel.UndergoneProcesAbroadGoods,
+                             PackagingDetails = walletTravel.PackagingDetails,
+                             DocumentsPresented = walletTravel.DocumentsPresented,
+                             Remarks = walletTravel.Remarks,
                      };
             // Nullable types are mapped only when present and otherwise stay null.
-            dt.FromType = st.FromType?.ToDataContract();
-            dt.ToType = st.ToType?.ToDataContract();
-            return dt;
+            travel.FromType = walletTravel.FromType?.ToDataContract();
+            travel.ToType = walletTravel.ToType?.ToDataContract();
+            return travel;
         }
 
-        private static WalletTravel Map(Travel st, WalletTravel? wt, IReadOnlyCollection<WalletCountry> countries, ICollection<CustomsOfficeElement> customs)
+        private static WalletTravel Map(Travel travel, WalletTravel? walletTravel, IReadOnlyCollection<WalletCountry> countries, ICollection<CustomsOfficeElement> customs)
         {
-            wt ??= new WalletTravel();
-            wt.Transits ??= new List<WalletTransit>();
+            walletTravel ??= new WalletTravel();
+            walletTravel.Transits ??= new List<WalletTransit>();
             // A missing transit list from the server is treated as empty, so all local transits
             // are removed.
-            st.Transits ??= Array.Empty<Common.Services.DataContracts.Transit>();
+            travel.Transits ??= Array.Empty<Common.Services.DataContracts.Transit>();
             
-            wt.Id = st.Id;
-            wt.Number = st.Number;
-            wt.Name = st.Name;
-            wt.CarnetId = st.CarnetId;
-            wt.FromId = CombinedId.Combine(st.From);
-            wt.ToId = CombinedId.Combine(st.To);
-            wt.IntendedUsedAt = st.IntendedUsedAt;
-            wt.MeanOfTransport = st.MeanOfTransport.ToModel();
-            wt.DeclaredGoods = st.DeclaredGoods;
-            wt.DefinitiveImportationGoods = st.DefinitiveImportationGoods;
-            wt.UndergoneProcesAbroadGoods = st.UndergoneProcesAbroadGoods;
-            wt.PackagingDetails = st.PackagingDetails;
-            wt.DocumentsPresented = st.DocumentsPresented;
-            wt.Remarks = st.Remarks;
-            wt.FromType = st.FromType?.ToModel();
-            wt.FromIndex = st.FromIndex;
-            wt.ToType = st.ToType?.ToModel();
-            wt.ToIndex = st.ToIndex;
-            wt.AllowTravelFullEdit = !st.ReadOnly;
+            walletTravel.Id = travel.Id;
+            walletTravel.Number = travel.Number;
+            walletTravel.Name = travel.Name;
+            walletTravel.CarnetId = travel.CarnetId;
+            walletTravel.FromId = CombinedId.Combine(travel.From);
+            walletTravel.ToId = CombinedId.Combine(travel.To);
+            walletTravel.IntendedUsedAt = travel.IntendedUsedAt;
+            walletTravel.MeanOfTransport = travel.MeanOfTransport.ToModel();
+            walletTravel.DeclaredGoods = travel.DeclaredGoods;
+            walletTravel.DefinitiveImportationGoods = travel.DefinitiveImportationGoods;
+            walletTravel.UndergoneProcesAbroadGoods = travel.UndergoneProcesAbroadGoods;
+            walletTravel.PackagingDetails = travel.PackagingDetails;
+            walletTravel.DocumentsPresented = travel.DocumentsPresented;
+            walletTravel.Remarks = travel.Remarks;
+            walletTravel.FromType = travel.FromType?.ToModel();
+            walletTravel.FromIndex = travel.FromIndex;
+            walletTravel.ToType = travel.ToType?.ToModel();
+            walletTravel.ToIndex = travel.ToIndex;
+            walletTravel.AllowTravelFullEdit = !travel.ReadOnly;
             // A travel stays partly editable while any transit is not read-only, even when the
             // travel itself is read-only; SaveTravel rejects edits of an existing travel once this
             // is false.
-            wt.AllowTravelPartialEdit = wt.AllowTravelFullEdit || st.Transits.Any(t => !t.ReadOnly);
-            wt.FromName = LoadName(wt.FromId, countries);
-            wt.ToName = LoadName(wt.ToId, countries);
+            walletTravel.AllowTravelPartialEdit = walletTravel.AllowTravelFullEdit || travel.Transits.Any(t => !t.ReadOnly);
+            walletTravel.FromName = LoadName(walletTravel.FromId, countries);
+            walletTravel.ToName = LoadName(walletTravel.ToId, countries);
 
             // Trim or pad the local transit list to the server's count so transits pair by index;
             // extra local entries drop from the end, and new ones start with both codes
             // unapproved.
-            while (wt.Transits.Count > st.Transits.Length)
+            while (walletTravel.Transits.Count > travel.Transits.Length)
             {
-                wt.Transits.RemoveAt(wt.Transits.Count - 1);
+                walletTravel.Transits.RemoveAt(walletTravel.Transits.Count - 1);
             }
 
-            while (wt.Transits.Count < st.Transits.Length)
+            while (walletTravel.Transits.Count < travel.Transits.Length)
             {
-                wt.Transits.Add(new WalletTransit
+                walletTravel.Transits.Add(new WalletTransit
                                 {
                                         InCodeApproved = false, OutCodeApproved = false
                                 });
@@ -312,30 +312,30 @@ namespace Beldevia.Mercury.Wallet
 
             // Update existing transits in place, so fields that this mapping does not copy keep
             // their local values for transits at the same position.
-            for (var i = 0; i < st.Transits.Length; i++)
+            for (var i = 0; i < travel.Transits.Length; i++)
             {
-                Map(wt.Transits[i], st.Transits[i]);
+                Map(walletTravel.Transits[i], travel.Transits[i]);
             }
 
-            st.PreDeclarations ??= Array.Empty<PreDeclaration>();
-            wt.PreDeclarations ??= new List<WalletPreDeclaration>();
+            travel.PreDeclarations ??= Array.Empty<PreDeclaration>();
+            walletTravel.PreDeclarations ??= new List<WalletPreDeclaration>();
             // Pre-declarations are aligned by index the same way as transits: surplus entries are
             // removed from the end and missing ones added empty before each is mapped.
-            while (wt.PreDeclarations.Count > st.PreDeclarations.Length)
+            while (walletTravel.PreDeclarations.Count > travel.PreDeclarations.Length)
             {
-                wt.PreDeclarations.RemoveAt(wt.PreDeclarations.Count - 1);
+                walletTravel.PreDeclarations.RemoveAt(walletTravel.PreDeclarations.Count - 1);
             }
-            while (wt.PreDeclarations.Count < st.PreDeclarations.Length)
+            while (walletTravel.PreDeclarations.Count < travel.PreDeclarations.Length)
             {
-                wt.PreDeclarations.Add(new WalletPreDeclaration());
-            }
-
-            for (var i = 0; i < st.PreDeclarations.Length; i++)
-            {
-                Map(st.PreDeclarations[i], wt.PreDeclarations[i], customs);
+                walletTravel.PreDeclarations.Add(new WalletPreDeclaration());
             }
 
-            return wt;
+            for (var i = 0; i < travel.PreDeclarations.Length; i++)
+            {
+                Map(travel.PreDeclarations[i], walletTravel.PreDeclarations[i], customs);
+            }
+
+            return walletTravel;
         }
 
         private static string? LoadName(string countryId, IEnumerable<WalletCountry> countries)
