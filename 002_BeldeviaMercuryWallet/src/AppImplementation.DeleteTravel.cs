@@ -25,11 +25,9 @@ namespace Beldevia.Mercury.Wallet
         {
             try
             {
-                long carnetId;
-                Guid travelGuid;
                 // An id that does not parse into a carnet id and a travel guid yields null, not a
                 // failure response, and that null is what gets sent back as the event.
-                if (!CombinedId.Parse(travelId, out carnetId, out travelGuid))
+                if (!CombinedId.Parse(travelId, out var carnetId, out var travelGuid))
                 {
                     return null;
                 }

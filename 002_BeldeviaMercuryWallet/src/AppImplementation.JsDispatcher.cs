@@ -207,7 +207,7 @@ namespace Beldevia.Mercury.Wallet
                         result = await PreDeclarationsAddFile(carnetAddFileId);
                         break;
                     case nameof(RemovePreDeclarationFile):
-                        IDictionary<string, long> removeFileArguments = JsonConvert.DeserializeObject < IDictionary<string, long>>(data);
+                        IDictionary<string, long> removeFileArguments = JsonConvert.DeserializeObject<IDictionary<string, long>>(data);
                         result = RemovePreDeclarationFile(removeFileArguments["carnetId"], removeFileArguments["fileId"]);
                         break;
                     default:

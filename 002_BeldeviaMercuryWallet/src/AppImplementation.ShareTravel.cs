@@ -140,7 +140,7 @@ namespace Beldevia.Mercury.Wallet
         /// Returns null when the id does not parse, the travel is missing or partial editing is not
         /// allowed; only then is the carnet prepared.
         /// </summary>
-        public async Task<Models.WalletTravel?> Travel(string travelId)
+        public async Task<WalletTravel?> Travel(string travelId)
         {
             if (!CombinedId.Parse(travelId, out var carnetId, out var selectedTravel))
             {

@@ -266,7 +266,7 @@ namespace Beldevia.Mercury.Wallet
             walletTravel.Transits ??= new List<WalletTransit>();
             // A missing transit list from the server is treated as empty, so all local transits
             // are removed.
-            travel.Transits ??= Array.Empty<Common.Services.DataContracts.Transit>();
+            travel.Transits ??= Array.Empty<Transit>();
             
             walletTravel.Id = travel.Id;
             walletTravel.Number = travel.Number;
