@@ -32,8 +32,8 @@ namespace Beldevia.Mercury.Wallet
         {
             try
             {
-                var wCarnet = CarnetList(carnetId);
-                var file = wCarnet == null ? null : CarnetFile(wCarnet);
+                var carnetList = CarnetList(carnetId);
+                var file = carnetList == null ? null : CarnetFile(carnetList);
                 var storage = file?.Read();
                 if (storage?.Travels == null)
                 {
@@ -167,23 +167,23 @@ namespace Beldevia.Mercury.Wallet
 
                 // A missing app delegate or picker is treated as a setup error and reported
                 // through the generic catch as a failed response.
-                var addFileTask = AppDelegate?.PickAndShow(options);
-                if (addFileTask == null)
+                var pickTask = AppDelegate?.PickAndShow(options);
+                if (pickTask == null)
                 {
                     throw new InvalidOperationException("No PickAndShow configured");
                 }
 
-                var addFile = await addFileTask;
+                var pickedFile = await pickTask;
 
                 // A cancelled pick returns null, not a failed response, so callers must handle
                 // both.
-                if (addFile == null)
+                if (pickedFile == null)
                 {
                     return null;
                 }
 
-                var wCarnet = CarnetList(carnetId);
-                var file = wCarnet == null ? null : CarnetFile(wCarnet);
+                var carnetList = CarnetList(carnetId);
+                var file = carnetList == null ? null : CarnetFile(carnetList);
                 var storage = file?.Read();
                 // The carnet is read only after the user has picked a file; if it cannot be found
                 // then, the pick is dropped and null is returned.
@@ -197,17 +197,17 @@ namespace Beldevia.Mercury.Wallet
 
                 // The attachment record is built from what the server returns, so the stored id,
                 // name and type are the server's, not the picked file's.
-                var wFile = await _nicsProxyClient.UploadPreDeclarationFile(country, device, carnetId, addFile.FileName, await addFile.OpenReadAsync(), addFile.ContentType);
+                var uploadedFile = await _nicsProxyClient.UploadPreDeclarationFile(country, device, carnetId, pickedFile.FileName, await pickedFile.OpenReadAsync(), pickedFile.ContentType);
 
                 // Add returns a new array that is assigned back, so the attachment list is
                 // replaced rather than changed in place.
                 storage.Carnet.Attachments = storage.Carnet.Attachments.Add(new WalletAttachment
                 {
-                    Id = wFile.Id,
-                    FileName = wFile.FileName,
-                    ContentType = wFile.ContentType,
-                    DisplayName = wFile.DisplayName,
-                    Type = wFile.Type
+                    Id = uploadedFile.Id,
+                    FileName = uploadedFile.FileName,
+                    ContentType = uploadedFile.ContentType,
+                    DisplayName = uploadedFile.DisplayName,
+                    Type = uploadedFile.Type
                 });
 
                 file.Write(storage);
@@ -231,17 +231,17 @@ namespace Beldevia.Mercury.Wallet
         /// </summary>
         public PreDeclarationDocumentsResponse RemovePreDeclarationFile(long carnetId, long fileId)
         {
-            var wCarnet = CarnetList(carnetId);
-            var file = wCarnet == null ? null : CarnetFile(wCarnet);
+            var carnetList = CarnetList(carnetId);
+            var file = carnetList == null ? null : CarnetFile(carnetList);
             var storage = file?.Read();
-            var wFile = storage?.Carnet?.Attachments?.FirstOrDefault(a => a.Id == fileId);
-            if (wFile == null)
+            var attachment = storage?.Carnet?.Attachments?.FirstOrDefault(a => a.Id == fileId);
+            if (attachment == null)
             {
                 return new PreDeclarationDocumentsResponse { Success = false, ErrorMessage = "Error" };
             }
 
             // Every attachment with the matching id is removed, so duplicates of that id all go.
-            storage.Carnet.Attachments = storage.Carnet.Attachments.Where(c => c.Id != wFile.Id).ToArray();
+            storage.Carnet.Attachments = storage.Carnet.Attachments.Where(c => c.Id != attachment.Id).ToArray();
 
             file.Write(storage);
 
