@@ -121,11 +121,11 @@ namespace Beldevia.Mercury.Wallet
                     .FirstOrDefault(c => string.Equals(carnetStorage.Carnet.CountryOrigin, c.Id, StringComparison.OrdinalIgnoreCase)
                     )?.AllowPreExport ?? false;
 
-                var translateType = transactionType.Translate(allowPreExport);
+                var translatedType = transactionType.Translate(allowPreExport);
 
                 // Showing the share goes to the main thread, and the response returns without
                 // waiting for it.
-                MainThread.BeginInvokeOnMainThread(() => ShareVoucher(response.Url, translateType));
+                MainThread.BeginInvokeOnMainThread(() => ShareVoucher(response.Url, translatedType));
             }
             catch (Exception e)
             {
@@ -142,7 +142,7 @@ namespace Beldevia.Mercury.Wallet
         /// </summary>
         public async Task<WalletTravel?> Travel(string travelId)
         {
-            if (!CombinedId.Parse(travelId, out var carnetId, out var selectedTravel))
+            if (!CombinedId.Parse(travelId, out var carnetId, out var travelGuid))
             {
                 return null;
             }
@@ -151,7 +151,7 @@ namespace Beldevia.Mercury.Wallet
 
             var existingWalletTravel = carnetStorage
                 ?.Travels
-                ?.FirstOrDefault(c => c.Id == selectedTravel)
+                ?.FirstOrDefault(c => c.Id == travelGuid)
                 ?.Travel;
 
             if (existingWalletTravel is null || !existingWalletTravel.AllowTravelPartialEdit)
