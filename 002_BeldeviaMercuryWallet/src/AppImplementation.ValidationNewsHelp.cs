@@ -90,8 +90,8 @@ namespace Beldevia.Mercury.Wallet
                     || t.Travel.ToType == code.Type
                     && t.Travel.ToIndex == code.Index
                     || t.Travel.Transits != null
-                    && t.Travel.Transits.Any(i => i.InIndex == code.Index && code.Type == TransactionType.TransitIn ||
-                                                  i.OutIndex == code.Index &&
+                    && t.Travel.Transits.Any(transit => transit.InIndex == code.Index && code.Type == TransactionType.TransitIn ||
+                                                  transit.OutIndex == code.Index &&
                                                   code.Type == TransactionType.TransitOut));
 
             if (travelStorage == null)
@@ -573,7 +573,7 @@ namespace Beldevia.Mercury.Wallet
                 // repeating. Every other fault and exception falls through to TravelSaveError.
                 if (e.Detail.Code == ErrorCode.ValidationFailed && e.Detail.ValidationErrors != null)
                 {
-                    var set = new HashSet<string>();
+                    var messages = new HashSet<string>();
 
                     foreach (var error in e.Detail.ValidationErrors)
                     {
@@ -581,16 +581,16 @@ namespace Beldevia.Mercury.Wallet
                         {
                             case "CustomsOfficeCode":
                             case "RepresentativeCountryId":
-                                set.Add("NoCodeRemaining");
+                                messages.Add("NoCodeRemaining");
                                 continue;
                         }
                     }
 
-                    if (set.Count > 0)
+                    if (messages.Count > 0)
                         return new PreDeclarationResponse
                         {
                             Success = false,
-                            ErrorMessages = set
+                            ErrorMessages = messages
                         };
                 }
             }
