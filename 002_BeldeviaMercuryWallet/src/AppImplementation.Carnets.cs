@@ -417,8 +417,8 @@ namespace Beldevia.Mercury.Wallet
         /// </summary>
         private static IEnumerable<WalletQrCode> QrCodes(StorageCarnet carnet, Guid travelId)
         {
-            var storage = carnet.Travels?.FirstOrDefault(t => t.Id == travelId);
-            var travel = storage?.Travel;
+            var travelStorage = carnet.Travels?.FirstOrDefault(t => t.Id == travelId);
+            var travel = travelStorage?.Travel;
             if (travel == null)
             {
                 yield break;
@@ -447,7 +447,7 @@ namespace Beldevia.Mercury.Wallet
             var codes = new List<WalletQrCode>
             {
                 Code(TransactionType.Validation, null, travel.FromId, carnet.ValidationApproved, ShareVoucherCodeType.Validation),
-                travel.FromType == null ? null : Code(travel.FromType, travel.FromIndex, travel.FromId, storage.FromApproved, ShareVoucherCodeType.TravelFrom)
+                travel.FromType == null ? null : Code(travel.FromType, travel.FromIndex, travel.FromId, travelStorage.FromApproved, ShareVoucherCodeType.TravelFrom)
             };
             for (var i = 0; i < (travel.Transits?.Count ?? 0); i++)
             {
@@ -456,7 +456,7 @@ namespace Beldevia.Mercury.Wallet
                 codes.Add(Code(TransactionType.TransitOut, transit.OutIndex, transit.ViaId, transit.OutCodeApproved, ShareVoucherCodeType.TransitOut, (byte)i));
             }
 
-            codes.Add(travel.ToType == null ? null : Code(travel.ToType, travel.ToIndex, travel.ToId, storage.ToApproved, ShareVoucherCodeType.TravelTo));
+            codes.Add(travel.ToType == null ? null : Code(travel.ToType, travel.ToIndex, travel.ToId, travelStorage.ToApproved, ShareVoucherCodeType.TravelTo));
             foreach (var code in codes.Where(c => c != null))
             {
                 yield return code;
