@@ -453,13 +453,13 @@ namespace Beldevia.Mercury.Wallet
                     return new Tuple<T?, Exception?>(null, null);
                 }
 
-                var transaction = JsonConvert.DeserializeObject<T>(result);
-                if (transaction == null)
+                var value = JsonConvert.DeserializeObject<T>(result);
+                if (value == null)
                 {
                     throw new Exception("Result is null");
                 }
 
-                return new Tuple<T?, Exception?>(transaction, null);
+                return new Tuple<T?, Exception?>(value, null);
             }
             catch (Exception ex)
             {
