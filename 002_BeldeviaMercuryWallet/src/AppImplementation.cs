@@ -107,7 +107,7 @@ namespace Beldevia.Mercury.Wallet
             }
         }
 
-        private void Init(object a)
+        private void Init(object state)
         {
             try
             {
@@ -993,11 +993,11 @@ namespace Beldevia.Mercury.Wallet
                         Load(ref passwordValidator);
                         // Turning autologin on re-keys with AutoLoginPinCode, so Init can unlock
                         // without a prompt. The other states use the new PIN from the user.
-                        string stringNewPin = passwordChangeState == PasswordChangeState.EnableAutoLogin ? AutoLoginPinCode : arguments.NewPinCode;
-                        _nanoDept.Resolve<IWalletCrypto>().GenerateMasterKey(stringNewPin, out string seed, out string masterKey, out _masterKey);
+                        string newPin = passwordChangeState == PasswordChangeState.EnableAutoLogin ? AutoLoginPinCode : arguments.NewPinCode;
+                        _nanoDept.Resolve<IWalletCrypto>().GenerateMasterKey(newPin, out string seed, out string masterKey, out _masterKey);
                         pinStorage.Seed = seed;
                         pinStorage.MasterKey = masterKey;
-                        pinStorage.PinHash = passwordValidator.HashPassword(stringNewPin);
+                        pinStorage.PinHash = passwordValidator.HashPassword(newPin);
                         // For ChangePassword and DisableAutoLogin, arguments.AutoLogin is false
                         // here. For EnableAutoLogin it is true.
                         pinStorage.AutoLogin = arguments.AutoLogin;
