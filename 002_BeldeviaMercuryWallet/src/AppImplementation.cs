@@ -789,8 +789,7 @@ namespace Beldevia.Mercury.Wallet
 
         public Contact Contact()
         {
-            Contact contact = ContactStorage.Read();
-            return contact;
+            return ContactStorage.Read();
         }
 
         public async Task<bool> ValidateSms(string code)
