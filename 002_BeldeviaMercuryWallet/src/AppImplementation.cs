@@ -907,7 +907,7 @@ namespace Beldevia.Mercury.Wallet
             Contact contact = ContactStorage.Read();
             return new Setting
                    {
-                       ProfileType = (int?)contact?.Type ?? 1,
+                       ProfileType = (int?)contact?.Type ?? (int)ContactType.Individual,
                        CompanyName = contact?.CompanyName,
                        Title = contact?.Title,
                        FirstName = contact?.FirstName,
