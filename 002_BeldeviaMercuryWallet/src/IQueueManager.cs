@@ -4,9 +4,9 @@ namespace Beldevia.Mercury.Wallet
 {
     public interface IQueueManager<T>
     {
-        void Add(T id);
+        void Add(T item);
 
-        void Remove(T id);
+        void Remove(T item);
 
         bool Next(out T item);
 
