@@ -61,13 +61,13 @@ namespace Beldevia.Mercury.Wallet
                 case 1:
                     var constructor = constructors[0];
                     var parameters = constructor.GetParameters();
-                    var objects = new object[parameters.Length];
+                    var arguments = new object[parameters.Length];
                     for (var i = 0; i < parameters.Length; i++)
                     {
-                        objects[i] = Resolve(parameters[i].ParameterType, (byte)(level + 1));
+                        arguments[i] = Resolve(parameters[i].ParameterType, (byte)(level + 1));
                     }
 
-                    return constructor.Invoke(objects);
+                    return constructor.Invoke(arguments);
             }
         }
 
