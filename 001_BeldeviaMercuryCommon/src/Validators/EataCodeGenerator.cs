@@ -23,13 +23,13 @@ namespace Beldevia.Mercury.Common.Validators
             var size = (int)Math.Ceiling((data.Length / 5.0) * 8);
             var bits = Byte8ToBool(data, 0, data.Length).ToList();
 
-            var array = new byte[size + 1];
+            var symbols = new byte[size + 1];
 
-            array[0] = Version;
+            symbols[0] = Version;
 
-            ToByte5(bits, array, 1, size);
+            ToByte5(bits, symbols, 1, size);
 
-            return FromByte5(array);
+            return FromByte5(symbols);
         }
 
         public bool IsValidValidationCode(string code, out byte[] data)
@@ -39,12 +39,12 @@ namespace Beldevia.Mercury.Common.Validators
             if (!IsValid(ref code))
                 return false;
 
-            var array = ToByte5(code);
+            var symbols = ToByte5(code);
 
-            var count = array.Length - 1; // no control
+            var count = symbols.Length - 1; // no control
 
             // Bit 0x10 of the first symbol must be clear for a code to be accepted.
-            if ((array[0] & VersionMask) != 0) // version
+            if ((symbols[0] & VersionMask) != 0) // version
                 return false;
 
             // Trailing padding bits from the last symbol are discarded. For example, 16 symbols
@@ -52,7 +52,7 @@ namespace Beldevia.Mercury.Common.Validators
             var size = (count * 5) / 8;
             data = new byte[size];
 
-            ToByte8(Byte5ToBool(array, 1, count).ToList(), data, 0, size);
+            ToByte8(Byte5ToBool(symbols, 1, count).ToList(), data, 0, size);
 
             return true;
         }
@@ -73,12 +73,12 @@ namespace Beldevia.Mercury.Common.Validators
 
             foreach (var c in code.Take(length))
             {
-                var indexOf = Array.IndexOf(Characters, c);
+                var symbol = Array.IndexOf(Characters, c);
 
-                if (indexOf < 0)
+                if (symbol < 0)
                     return false;
 
-                control += indexOf;
+                control += symbol;
             }
 
             return code[length] == Characters[control % 32];
@@ -90,27 +90,27 @@ namespace Beldevia.Mercury.Common.Validators
             // For example, 4 data bytes give 32 bits, 7 symbols, and 10 symbols in total before
             // the check character.
             var size = 3 + (int)Math.Ceiling((data.Length * 8) / 5.0);
-            var array = new byte[size];
+            var symbols = new byte[size];
 
-            array[0] = Version;
+            symbols[0] = Version;
 
             if (cancelation)
-                array[0] += CancelationMask;
+                symbols[0] += CancelationMask;
 
             var value = (int)type;
 
             // Splits the 4-bit type across two symbols. The high 2 bits go in symbol 0 bits 0-1,
             // and the low 2 bits go in symbol 1 bits 3-4. The byte index is split into 3 bits in
             // symbol 1 and 5 bits in symbol 2.
-            array[0] += (byte)((value & 0xC) >> 2);
-            array[1] = (byte)((value & 3) << 3);
+            symbols[0] += (byte)((value & 0xC) >> 2);
+            symbols[1] = (byte)((value & 3) << 3);
 
-            array[1] += (byte)((index & 0xE0) >> 5);
-            array[2] += (byte)(index & 0x1F);
+            symbols[1] += (byte)((index & 0xE0) >> 5);
+            symbols[2] += (byte)(index & 0x1F);
 
-            ToByte5(Byte8ToBool(data, 0, data.Length).ToList(), array, 3, size - 3);
+            ToByte5(Byte8ToBool(data, 0, data.Length).ToList(), symbols, 3, size - 3);
 
-            return FromByte5(array);
+            return FromByte5(symbols);
         }
 
         public bool IsValidCode(string code, out TransactionType type, out byte index, out bool cancelation, out byte[] data)
@@ -123,27 +123,27 @@ namespace Beldevia.Mercury.Common.Validators
             if (!IsValid(ref code))
                 return false;
 
-            var array = ToByte5(code);
+            var symbols = ToByte5(code);
 
-            var size = array.Length - 3; // no version, no type, no control
+            var size = symbols.Length - 3; // no version, no type, no control
 
-            if ((array[0] & VersionMask) != 0) // version
+            if ((symbols[0] & VersionMask) != 0) // version
                 return false;
 
-            var t = ((array[0] & 3) << 2) + ((array[1] & 0x18) >> 3);
+            var typeValue = ((symbols[0] & 3) << 2) + ((symbols[1] & 0x18) >> 3);
 
             // Rejects a decoded type value that is not a defined TransactionType.
-            if (!Enum.IsDefined(typeof(TransactionType), t))
+            if (!Enum.IsDefined(typeof(TransactionType), typeValue))
                 return false;
 
-            type = (TransactionType)t;
-            index = (byte)(((array[1] & 0x7) << 5) + array[2]);
-            cancelation = (array[0] & CancelationMask) > 0;
+            type = (TransactionType)typeValue;
+            index = (byte)(((symbols[1] & 0x7) << 5) + symbols[2]);
+            cancelation = (symbols[0] & CancelationMask) > 0;
 
             var length = (size * 5) / 8;
             data = new byte[length];
 
-            ToByte8(Byte5ToBool(array, 3, size).ToList(), data, 0, length);
+            ToByte8(Byte5ToBool(symbols, 3, size).ToList(), data, 0, length);
 
             return true;
         }
@@ -256,29 +256,29 @@ namespace Beldevia.Mercury.Common.Validators
         {
             var length = code.Length - 1; // no parity
 
-            var array = new byte[length];
+            var symbols = new byte[length];
 
             for (var i = 0; i < length; ++i)
-                array[i] = (byte)Array.IndexOf(Characters, code[i]);
+                symbols[i] = (byte)Array.IndexOf(Characters, code[i]);
 
-            return array;
+            return symbols;
         }
 
-        public static string FromByte5(byte[] code)
+        public static string FromByte5(byte[] symbols)
         {
-            var array = new char[code.Length + 1]; // parity
+            var chars = new char[symbols.Length + 1]; // parity
             var control = 0;
 
-            for (var i = 0; i < code.Length; ++i)
+            for (var i = 0; i < symbols.Length; ++i)
             {
-                var c = code[i];
-                array[i] = Characters[c];
-                control += c;
+                var symbol = symbols[i];
+                chars[i] = Characters[symbol];
+                control += symbol;
             }
 
-            array[code.Length] = Characters[control % 32];
+            chars[symbols.Length] = Characters[control % 32];
 
-            return new string(array);
+            return new string(chars);
         }
     }
 }
