@@ -17,11 +17,11 @@ namespace Beldevia.Mercury.Common.Validators
             {
                 var to = (article.Position + article.Quantity) - 1;
 
-                var count1 = a.Count(v => (v >= article.Position) && (v <= to));
-                var count2 = b.Count(v => (v >= article.Position) && (v <= to));
+                var countA = a.Count(v => (v >= article.Position) && (v <= to));
+                var countB = b.Count(v => (v >= article.Position) && (v <= to));
 
-                if ((count1 > 0) || (count2 > 0))
-                    yield return Tuple.Create(count1, count2, article);
+                if ((countA > 0) || (countB > 0))
+                    yield return Tuple.Create(countA, countB, article);
             }
         }
 
@@ -61,8 +61,8 @@ namespace Beldevia.Mercury.Common.Validators
 
             var tuples = LoadCount(a, b, articles);
 
-            var list1 = new List<int>(a.Count);
-            var list2 = new List<int>(b.Count);
+            var newA = new List<int>(a.Count);
+            var newB = new List<int>(b.Count);
 
             foreach (var tuple in tuples)
             {
@@ -73,19 +73,19 @@ namespace Beldevia.Mercury.Common.Validators
 
                 for (var i = 0; i < tuple.Item1; ++i)
                 {
-                    list1.Add(pos);
+                    newA.Add(pos);
                     ++pos;
                 }
 
                 for (var i = 0; i < tuple.Item2; ++i)
                 {
-                    list2.Add(pos);
+                    newB.Add(pos);
                     ++pos;
                 }
             }
 
-            a = list1;
-            b = list2;
+            a = newA;
+            b = newB;
 
             return true;
         }
