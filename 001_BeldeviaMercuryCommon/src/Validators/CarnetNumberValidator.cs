@@ -66,17 +66,17 @@ namespace Beldevia.Mercury.Common.Validators
 
             // Input that parses as a long is taken as a carnet id and is never treated as a
             // number. An all-digit carnet number therefore comes back as an id.
-            if (long.TryParse(input, out var number))
+            if (long.TryParse(input, out var id))
             {
-                carnetId = number;
+                carnetId = id;
                 return true;
             }
 
-            var cn = input;
-            if (!ValidateAndClean(ref cn))
+            var number = input;
+            if (!ValidateAndClean(ref number))
                 return false;
 
-            carnetNumber = cn;
+            carnetNumber = number;
             return true;
         }
     }
