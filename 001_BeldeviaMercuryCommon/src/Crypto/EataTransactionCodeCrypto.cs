@@ -260,7 +260,7 @@ namespace Beldevia.Mercury.Common.Crypto
         {
             if (string.IsNullOrEmpty(data))
                 return null;
-            var bytes = System.Text.Encoding.UTF8.GetBytes(data);
+            var bytes = Encoding.UTF8.GetBytes(data);
             var encrypted = EncryptExtraInformations(masterKey, bytes);
             return Convert.ToBase64String(encrypted);
         }
@@ -297,7 +297,7 @@ namespace Beldevia.Mercury.Common.Crypto
                 return null;
             var bytes = Convert.FromBase64String(data);
             var decrypted = DecryptExtraInformations(masterKey, bytes);
-            return System.Text.Encoding.UTF8.GetString(decrypted);
+            return Encoding.UTF8.GetString(decrypted);
         }
 
         /// <summary>
@@ -319,7 +319,7 @@ namespace Beldevia.Mercury.Common.Crypto
             {
                 using (var e = Aes.CreateDecryptor())
                 using (var cryptoStream = new CryptoStream(stream, e, CryptoStreamMode.Write))
-                    cryptoStream.Write(bytes, (int)settings.IvSize, bytes.Length - settings.IvSize);
+                    cryptoStream.Write(bytes, settings.IvSize, bytes.Length - settings.IvSize);
                 return stream.ToArray();
             }
         }
@@ -368,8 +368,7 @@ namespace Beldevia.Mercury.Common.Crypto
 
         private static RSA LoadRsa(X509Certificate2 certificate)
         {
-            var result = certificate.GetRSAPublicKey();
-            return result;
+            return certificate.GetRSAPublicKey();
         }
 
         /// <summary>
