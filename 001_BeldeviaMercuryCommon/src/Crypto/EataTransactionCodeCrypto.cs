@@ -119,9 +119,9 @@ namespace Beldevia.Mercury.Common.Crypto
         private static void GetKeyAndIv(EataTransactionCodeCryptoSettings settings, byte[] code, byte[] salt, out byte[] key, out byte[] iv)
         {
             byte[] bytes;
-            using (var h = new Rfc2898DeriveBytes(code, salt, settings.Iterations))
+            using (var deriveBytes = new Rfc2898DeriveBytes(code, salt, settings.Iterations))
             {
-                bytes = h.GetBytes(settings.KeySize + settings.IvSize);
+                bytes = deriveBytes.GetBytes(settings.KeySize + settings.IvSize);
             }
 
             key = new byte[settings.KeySize];
@@ -282,8 +282,8 @@ namespace Beldevia.Mercury.Common.Crypto
             using (var stream = new MemoryStream())
             {
                 stream.Write(iv, 0, iv.Length);
-                using (var e = Aes.CreateEncryptor())
-                using (var cryptoStream = new CryptoStream(stream, e, CryptoStreamMode.Write))
+                using (var encryptor = Aes.CreateEncryptor())
+                using (var cryptoStream = new CryptoStream(stream, encryptor, CryptoStreamMode.Write))
                     cryptoStream.Write(bytes, 0, bytes.Length);
                 // The CryptoStream is disposed before this line, so the final padded block is
                 // already in the stream.
@@ -317,8 +317,8 @@ namespace Beldevia.Mercury.Common.Crypto
             Aes.IV = iv;
             using (var stream = new MemoryStream())
             {
-                using (var e = Aes.CreateDecryptor())
-                using (var cryptoStream = new CryptoStream(stream, e, CryptoStreamMode.Write))
+                using (var decryptor = Aes.CreateDecryptor())
+                using (var cryptoStream = new CryptoStream(stream, decryptor, CryptoStreamMode.Write))
                     cryptoStream.Write(bytes, settings.IvSize, bytes.Length - settings.IvSize);
                 return stream.ToArray();
             }
