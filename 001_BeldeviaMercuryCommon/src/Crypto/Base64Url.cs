@@ -67,8 +67,8 @@ namespace Beldevia.Mercury.Common.Crypto
 
             // Restores the padding to a multiple of four, e.g. length 10 gets 2 "=" and length 8
             // gets none. A length of 4n+1 is not valid base64 and will make Decode throw.
-            var x = (4 - base64Url.Length % 4) % 4;
-            for( var i = 0; i < x; ++i )
+            var padding = (4 - base64Url.Length % 4) % 4;
+            for( var i = 0; i < padding; ++i )
                 sb.Append( '=' );
 
             return sb.ToString();

@@ -12,15 +12,15 @@ namespace Beldevia.Mercury.Common.Crypto
         {
             // MasterKeyLength is one byte plus the key plus the IV, e.g. V1 gives 1+32+16=49. The
             // total must fit in a byte.
-            var n = 1 + keySize + ivSize;
-            if( n > 255 )
+            var masterKeyLength = 1 + keySize + ivSize;
+            if( masterKeyLength > 255 )
                 throw new System.ArgumentException();
             Version = version;
             CodeSize = codeSize;
             SaltSize = saltSize;
             KeySize = keySize;
             IvSize = ivSize;
-            MasterKeyLength = (byte)n;
+            MasterKeyLength = (byte)masterKeyLength;
             Iterations = iterations;
         }
 
