@@ -19,7 +19,7 @@ namespace Beldevia.Mercury.Common.Crypto
              DateTime date,
              string declaredGoods,
              string definitiveImportationGoods,
-             out string str )
+             out string text )
         {
             // Unspecified dates are taken as UTC and Local dates are converted, so the same moment
             // always gives the same text.
@@ -55,14 +55,14 @@ namespace Beldevia.Mercury.Common.Crypto
             sb.Append( definitiveImportationGoods );
             sb.Append( "\r\n" );
 
-            str = sb.ToString();
+            text = sb.ToString();
 
-            return Compute( masterKey, str );
+            return Compute( masterKey, text );
         }
 
-        public byte[] Compute( byte[] masterKey, string str )
+        public byte[] Compute( byte[] masterKey, string text )
         {
-            var data = Encoding.UTF8.GetBytes( str );
+            var data = Encoding.UTF8.GetBytes( text );
 
             using( var hmac = new HMACSHA256( masterKey ) ) {
                 var hash = hmac.ComputeHash( data );

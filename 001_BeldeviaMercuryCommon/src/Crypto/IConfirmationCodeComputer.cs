@@ -5,9 +5,9 @@ namespace Beldevia.Mercury.Common.Crypto
     public interface IConfirmationCodeComputer
     {
         /// <summary>
-        /// str receives the text form of the computed code. index is a byte, so it is limited to 0
+        /// text receives the text the code is computed from. index is a byte, so it is limited to 0
         /// through 255.
         /// </summary>
-        byte[] Compute(byte[] masterKey, long carnetId, TransactionType type, byte index, System.DateTime date, string declaredGoods, string definitiveImportationGoods, out string str);
+        byte[] Compute(byte[] masterKey, long carnetId, TransactionType type, byte index, System.DateTime date, string declaredGoods, string definitiveImportationGoods, out string text);
     }
 }
