@@ -44,7 +44,7 @@ namespace Beldevia.Mercury.Common.Units
             UnitType? unitType = default;
             WeightUnit? unit = default;
             // Starts at zero; items with no weight are skipped and do not affect the unit.
-            totalWeight = new decimal(default(Double));
+            totalWeight = 0m;
 
             foreach (var item in items)
                 if (item.Weight is not null)
@@ -91,7 +91,7 @@ namespace Beldevia.Mercury.Common.Units
             {
                 // Kilograms are rescaled for readability: 2500 kg becomes 2.5 t, 0.25 kg becomes
                 // 250 g. Litres are never rescaled.
-                if (totalWeight.Value >= 1000)
+                if (totalWeight.Value >= kilo)
                 {
                     totalWeight = totalWeight / kilo;
                     unit = WeightUnit.Tonne;
