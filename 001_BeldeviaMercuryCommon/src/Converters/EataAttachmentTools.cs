@@ -66,10 +66,10 @@ namespace Beldevia.Mercury.Common.Converters
             if (bytes[i++] != Version)
                 throw new ArgumentOutOfRangeException(nameof(bytes));
 
-            var size1 = bytes[i++];
-            var size2 = bytes[i++];
-            fileName = Extract(bytes, size1, ref i);
-            displayName = Extract(bytes, size2, ref i);
+            var fileNameLength = bytes[i++];
+            var displayNameLength = bytes[i++];
+            fileName = Extract(bytes, fileNameLength, ref i);
+            displayName = Extract(bytes, displayNameLength, ref i);
 
             // Whatever follows the two names is returned as data, and it may be empty.
             data = new byte[bytes.Length - i];
