@@ -18,7 +18,7 @@ namespace Beldevia.Mercury.Common.Models.MercuryProxy
         [JsonProperty( PropertyName = "id" )]
         public string Id
         {
-            get { return GenerateId( CarnetId, this.Type, Index ); }
+            get { return GenerateId( CarnetId, Type, Index ); }
             // Ignored so the id is always recomputed from CarnetId, Type and Index.
             set { /* NOOP */ }
         }
