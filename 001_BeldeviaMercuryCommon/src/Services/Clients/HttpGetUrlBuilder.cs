@@ -80,7 +80,7 @@ namespace Beldevia.Mercury.Common.Services.Clients
             {
                 // leaveOpen true keeps the MemoryStream alive after the writer is disposed so it
                 // can be read back.
-                using (var sw = new StreamWriter(ms, UTF8Encoding.UTF8, 4092, true))
+                using (var sw = new StreamWriter(ms, Encoding.UTF8, 4092, true))
                 {
                     using (var writer = new JsonTextWriter(sw))
                     {
@@ -89,7 +89,7 @@ namespace Beldevia.Mercury.Common.Services.Clients
                 }
 
                 // Rewind before reading, otherwise the reader starts at the end and sees no JSON.
-                ms.Position = 0L;
+                ms.Position = 0;
 
                 using (var sr = new StreamReader(ms))
                 {
