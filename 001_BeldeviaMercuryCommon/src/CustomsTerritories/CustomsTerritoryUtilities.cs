@@ -28,7 +28,7 @@ namespace Beldevia.Mercury.Common.CustomsTerritories
 
             // Normalises the date to a UTC calendar day before it is compared with the membership
             // ranges.
-            CheckDate( ref date );
+            NormalizeDate( ref date );
 
             // Only the first territory with a matching code is considered; duplicate codes after
             // it are ignored.
@@ -65,7 +65,7 @@ namespace Beldevia.Mercury.Common.CustomsTerritories
             if( customsTerritory == null )
                 throw new ArgumentNullException( nameof( customsTerritory ) );
 
-            CheckDate( ref date );
+            NormalizeDate( ref date );
 
             return customsTerritories
                 .Where( ct => Eq( ct.Code, customsTerritory ) )
@@ -77,7 +77,7 @@ namespace Beldevia.Mercury.Common.CustomsTerritories
         /// Local dates are converted to UTC and Unspecified dates are taken as UTC. The time part
         /// is then dropped so that membership is judged by whole days.
         /// </summary>
-        static void CheckDate( ref DateTime date )
+        static void NormalizeDate( ref DateTime date )
         {
             switch( date.Kind ) {
                 case DateTimeKind.Local:
