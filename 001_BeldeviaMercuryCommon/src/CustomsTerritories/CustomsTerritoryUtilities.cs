@@ -94,17 +94,17 @@ namespace Beldevia.Mercury.Common.CustomsTerritories
         }
 
         [MethodImpl( MethodImplOptions.AggressiveInlining )]
-        static bool Is( CustomsTerritoryMember member, string country, DateTime date ) => Eq( country, member.Country ) && Is( member, date );
+        static bool IsMember( CustomsTerritoryMember member, string country, DateTime date ) => Eq( country, member.Country ) && IsActive( member, date );
 
         /// <summary>
         /// Both bounds are inclusive, and a null To means the membership has no end date.
         /// </summary>
         [MethodImpl( MethodImplOptions.AggressiveInlining )]
-        static bool Is( CustomsTerritoryMember member, DateTime date ) => member.From <= date && ( member.To == null || member.To >= date );
+        static bool IsActive( CustomsTerritoryMember member, DateTime date ) => member.From <= date && ( member.To == null || member.To >= date );
 
         /// <summary>
         /// Throws if a matched territory has a null Members collection.
         /// </summary>
-        static bool AnyMember( ICollection<CustomsTerritoryMember> members, string country, DateTime date ) => members.Any( m => Is( m, country, date ) );
+        static bool AnyMember( ICollection<CustomsTerritoryMember> members, string country, DateTime date ) => members.Any( m => IsMember( m, country, date ) );
     }
 }
