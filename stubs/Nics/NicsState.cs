@@ -210,7 +210,7 @@ public sealed class NicsState
 
     private static CarnetToken Token(CarnetState c, TT type, byte index) => c.Tokens.FirstOrDefault(t => t.Type == type && t.Index == index);
 
-    /// <summary>Makes the transaction code of a token with 001's crypto and code classes.</summary>
+    /// <summary>Makes the transaction code of a token with the Common library's crypto and code classes.</summary>
     private void Issue(CarnetState c, CarnetToken t)
     {
         _crypto.Generate(c.MasterKey, out var code, out var derivedKey, out var salt, out var version);
@@ -757,7 +757,7 @@ public sealed class NicsState
         return View(cs, a, rec);
     }
 
-    /// <summary>A new voucher id per request (001's share code), whose link is a page of this stand-in.</summary>
+    /// <summary>A new voucher id per request (the Common library's share code), whose link is a page of this stand-in.</summary>
     public ShareVoucherResult ShareVoucherFromWallet(Call c, ShareVoucherRequest request)
     {
         var a = User(c);

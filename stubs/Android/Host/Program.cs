@@ -1,4 +1,4 @@
-// The start of the Android app (003) on the Android stand-in. It does what Android and the page's
+// The start of the Android app on the Android stand-in. It does what Android and the page's
 // script would: starts MainActivity with the launch link from the command line (OnCreate, OnResume),
 // then reads one line at a time from standard input:
 //   <Method> <json data>     a page call: sharedObject.Call(id, method, data), ids counting from 1

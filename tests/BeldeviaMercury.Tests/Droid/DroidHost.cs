@@ -1,4 +1,4 @@
-// What the tests of the Android app (003) need to drive it on the Android stand-in, as stubs/Android/Host
+// What the tests of the Android app need to drive it on the Android stand-in, as stubs/Android/Host
 // does: a UI thread that owns the main looper, the activity started through Instrumentation, the page's
 // calls to the exported bridge methods, and the lines the app prints (the stand-in's WebView prints
 // every script it evaluates).

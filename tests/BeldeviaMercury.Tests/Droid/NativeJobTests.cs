@@ -1,4 +1,4 @@
-// The native jobs of the Android app (003) through MainActivity, its page bridge and the push service on
+// The native jobs of the Android app through MainActivity, its page bridge and the push service on
 // the Android stand-in: one test per job, then the branches they rest on.
 using System;
 using System.IO;
@@ -32,7 +32,7 @@ namespace Beldevia.Mercury.Tests.Droid
         public void Dispose() => App.Instance.AppDelegate = _fixture;
 
         private static XElement Manifest =>
-            XDocument.Load(Path.Combine(WalletFixture.Root, "003_BeldeviaMercuryWalletDroid", "Properties", "AndroidManifest.xml")).Root;
+            XDocument.Load(Path.Combine(WalletFixture.Root, "BeldeviaMercuryWalletDroid", "Properties", "AndroidManifest.xml")).Root;
 
         private static string Queue(string file) => Durable(file)?.ToString() ?? "[]";
 

@@ -1,4 +1,4 @@
-// The account jobs of the wallet (002) through App.Instance.Call against the NICS stand-in: start state,
+// The account jobs of the wallet through App.Instance.Call against the NICS stand-in: start state,
 // dictionary, page errors, first login, registration and its SMS steps, password reset, PIN login, settings,
 // contact, countries, version, loading state, notifications, help and account deletion; one test a job,
 // then the error paths they rest on. Expected values come from the wallet's rules and the stand-in's data.

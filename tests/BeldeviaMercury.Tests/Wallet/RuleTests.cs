@@ -1,4 +1,4 @@
-// The rules the wallet's jobs rest on (002, src/Code and the storage pieces), one class a rule.
+// The rules the wallet's jobs rest on (src/Code and the storage pieces), one class a rule.
 // Expected values come from the rules and their comments. What touches App, NanoDept.Instance or the
 // data folder runs in the "Wallet" collection, after WalletFixture has set the environment.
 using System;
